@@ -1,0 +1,45 @@
+using System.Collections;
+using System.Collections.Generic;
+using MovementEffects;
+using UnityEngine;
+
+/// <summary>
+/// Same 2-second visibility check as GruntIsVisible, but reporting to a parent TankAI.
+/// </summary>
+public class isVisible : MonoBehaviour {
+
+    TankAI ai;
+
+    public void Start()
+    {
+        ai = gameObject.GetComponentInParent<TankAI>();
+    }
+
+    void OnEnable()
+    {
+        Timing.RunCoroutine(_Visibility());
+    }
+
+    IEnumerator<float> _Visibility()
+    {
+        while (true)
+        {
+            yield return Timing.WaitForSeconds(2);
+
+            if (GetComponent<Renderer>().isVisible)
+            {
+                ai.isVisible = true;
+            }
+            else
+            {
+                ai.isVisible = false;
+            }
+
+            if (ai.dead)
+            {
+                yield break;
+            }
+        }
+    }
+
+}
