@@ -60,9 +60,9 @@ public class DaySelectMain : MonoBehaviour
                 daySelectDay.locked = false;
             }
         }
-        if (levelAmount > 25)
+        if (levelAmount > Levels.Length - 1)
         {
-            levelAmount = 24;
+            levelAmount = Levels.Length - 1;
         }
         Levels[levelAmount].Lock.SetActive(false);
         Levels[levelAmount].locked = false;

@@ -129,3 +129,52 @@ public class UIFadeInOutTZero : MonoBehaviour
         }
     }
 }
+
+/// <summary>
+/// Day 0's hints. The tutorial object is activated only on day 0, and then the sticks stay off
+/// until the radio has spoken (EnableJoySticks).
+/// </summary>
+public class TutorialManagerDay0 : MonoBehaviour
+{
+    public GameObject weaponChangeTImg;
+    public GameObject joyStickTImg;
+    public GameObject uiPointer;
+    public GameObject jumpButtonTImg;
+    public GameObject[] joySticks;
+
+    void Awake()
+    {
+        foreach (GameObject stick in joySticks)
+        {
+            stick.SetActive(false);
+        }
+    }
+
+    public void TurnOffWeaponChangeTImg()
+    {
+        weaponChangeTImg.SetActive(false);
+    }
+
+    public void DisableJoyStickTImg()
+    {
+        joyStickTImg.SetActive(false);
+    }
+
+    public void DisableUIPointer()
+    {
+        uiPointer.SetActive(false);
+    }
+
+    public void DisableJumpButtonTImg()
+    {
+        jumpButtonTImg.SetActive(false);
+    }
+
+    public void EnableJoySticks()
+    {
+        foreach (GameObject stick in joySticks)
+        {
+            stick.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for the MovementEffects (MEC) coroutine package's Timing: runs IEnumerator<float> coroutines that yield the time to resume at.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace MovementEffects
+{
+    public static class Timing
+    {
+        static readonly List<IEnumerator<float>> running = new List<IEnumerator<float>>();
+
+        // Runs it at once up to its first yield, then each frame once Time.time reaches the yielded time.
+        public static IEnumerator<float> RunCoroutine(IEnumerator<float> coroutine)
+        {
+            if (Step(coroutine)) running.Add(coroutine);
+            return coroutine;
+        }
+
+        public static float WaitForSeconds(float waitTime) => Time.time + waitTime;
+
+        // Stops that very iterator if it runs.
+        public static int KillCoroutines(IEnumerator<float> coroutine) => running.Remove(coroutine) ? 1 : 0;
+
+        static bool Step(IEnumerator<float> c)
+        {
+            try { return c.MoveNext(); }
+            catch (System.Exception e) { Debug.LogError("MEC coroutine stopped: " + e); return false; }
+        }
+
+        internal static void Tick()
+        {
+            foreach (IEnumerator<float> c in running.ToArray())
+            {
+                if (!running.Contains(c) || c.Current > Time.time) continue;
+                if (!Step(c)) running.Remove(c);
+            }
+        }
+
+        internal static void ResetAll() => running.Clear();
+    }
+}

@@ -1,0 +1,203 @@
+// Stand-in for Unity's static services (no engine here): Time, Input, Debug, Application, PlayerPrefs, Screen, QualitySettings, AudioListener, input types and the inspector attributes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public const float FrameSeconds = 1f / 60f;
+        internal static double now, unscaledNow, levelLoadTime;
+        static float scale = 1;
+        public static int frameCount { get; private set; }
+        public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
+        public static float deltaTime => FrameSeconds * scale;
+        public static float smoothDeltaTime => deltaTime;
+        public static float unscaledDeltaTime => FrameSeconds;
+        public static float fixedDeltaTime { get; set; } = FrameSeconds;
+        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
+        public static float maximumDeltaTime { get; set; } = 1f / 3f;
+        public static float time => (float)now;
+        public static float fixedTime => (float)now;
+        public static float unscaledTime => (float)unscaledNow;
+        public static float realtimeSinceStartup => (float)unscaledNow;
+        public static float timeSinceLevelLoad => (float)(now - levelLoadTime);
+        internal static void BeginFrame() { frameCount++; now += deltaTime; unscaledNow += FrameSeconds; }
+        internal static void EngineReset() { now = unscaledNow = levelLoadTime = 0; scale = 1; frameCount = 0; fixedDeltaTime = FrameSeconds; maximumDeltaTime = 1f / 3f; }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchType { Direct, Indirect, Stylus }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 rawPosition { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+        public TouchType type { get; set; }
+        public float pressure { get; set; }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+        Mouse0 = 323, Mouse1, Mouse2, Menu = 319,
+    }
+
+    // Input as the host sets it (UnityHost.PressKey/SetAxis/SetTouches/SetMousePosition).
+    public static class Input
+    {
+        internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();     // queued for the next frame
+        static HashSet<KeyCode> held = new HashSet<KeyCode>(), prevHeld = new HashSet<KeyCode>();
+        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        internal static Touch[] touchList = new Touch[0];
+        internal static Vector3 mouse;
+        internal static void BeginFrame()
+        {
+            prevHeld = held;
+            held = new HashSet<KeyCode>(pressed);
+            pressed.Clear();
+        }
+        internal static void EngineReset() { pressed.Clear(); held = new HashSet<KeyCode>(); prevHeld = new HashSet<KeyCode>(); axes.Clear(); touchList = new Touch[0]; mouse = Vector3.zero; }
+
+        public static bool GetKey(KeyCode k) => held.Contains(k);
+        public static bool GetKeyDown(KeyCode k) => held.Contains(k) && !prevHeld.Contains(k);
+        public static bool GetKeyUp(KeyCode k) => !held.Contains(k) && prevHeld.Contains(k);
+        public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
+        public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
+        public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
+        public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
+        public static float GetAxisRaw(string name) => axes.TryGetValue(name, out float v) ? v : 0;
+        public static Vector3 mousePosition => mouse;
+        public static int touchCount => touchList.Length;
+        public static Touch GetTouch(int index) => touchList[index];
+        public static Touch[] touches => (Touch[])touchList.Clone();
+        public static bool touchSupported => true;
+        public static bool multiTouchEnabled { get; set; } = true;
+        public static bool anyKey => held.Count > 0;
+        public static bool anyKeyDown => held.Count > 0;
+    }
+
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
+    public static class Debug
+    {
+        static void Write(string prefix, object message) => Console.Out.WriteLine(prefix + (message?.ToString() ?? "Null"));
+        public static void Log(object message) => Write("", message);
+        public static void Log(object message, Object context) => Write("", message);
+        public static void LogWarning(object message) => Write("Warning: ", message);
+        public static void LogWarning(object message, Object context) => Write("Warning: ", message);
+        public static void LogError(object message) => Write("Error: ", message);
+        public static void LogError(object message, Object context) => Write("Error: ", message);
+        public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
+        public static void LogWarningFormat(string format, params object[] args) => Write("Warning: ", string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => Write("Error: ", string.Format(format, args));
+        public static void LogException(Exception e)
+        {
+            string where = e.StackTrace?.Split('\n')[0].Trim() ?? "";
+            Write("Exception: ", $"{e.GetType().Name}: {e.Message} {where}");
+        }
+        public static void LogException(Exception e, Object context) => LogException(e);
+        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0) { }
+        public static bool isDebugBuild => true;
+    }
+
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, IPhonePlayer = 8, LinuxPlayer = 13 }
+    public enum SystemLanguage { English = 10, Chinese = 6, Unknown = 43 }
+
+    public static class Application
+    {
+        public static string persistentDataPath { get { Directory.CreateDirectory(UnityHost.SaveFolder); return UnityHost.SaveFolder; } }
+        public static string dataPath => UnityHost.SaveFolder;
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool isPlaying => true;
+        public static bool isMobilePlatform => true;
+        public static bool isEditor => false;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static SystemLanguage systemLanguage => SystemLanguage.English;
+        public static string version => "1.0";
+        public static bool runInBackground { get; set; }
+        public static void Quit() { Debug.Log("Application.Quit"); UnityHost.QuitRequested = true; }
+        public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
+        internal static void EngineReset() { targetFrameRate = -1; runInBackground = false; }
+    }
+
+    // In memory only.
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
+        public static int GetInt(string key, int def = 0) => prefs.TryGetValue(key, out object v) && v is int i ? i : def;
+        public static float GetFloat(string key, float def = 0) => prefs.TryGetValue(key, out object v) && v is float f ? f : def;
+        public static string GetString(string key, string def = "") => prefs.TryGetValue(key, out object v) && v is string s ? s : def;
+        public static void SetInt(string key, int value) => prefs[key] = value;
+        public static void SetFloat(string key, float value) => prefs[key] = value;
+        public static void SetString(string key, string value) => prefs[key] = value;
+        public static bool HasKey(string key) => prefs.ContainsKey(key);
+        public static void DeleteKey(string key) => prefs.Remove(key);
+        public static void DeleteAll() => prefs.Clear();
+        public static void Save() { }
+    }
+
+    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+
+    public static class Screen
+    {
+        public static int width { get; private set; } = 1280;
+        public static int height { get; private set; } = 720;
+        public static float dpi => 160;
+        public static bool fullScreen { get; set; } = true;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        internal static void EngineReset() { width = 1280; height = 720; fullScreen = true; sleepTimeout = SleepTimeout.SystemSetting; orientation = ScreenOrientation.LandscapeLeft; }
+    }
+
+    public enum ShadowQuality { Disable, HardOnly, All }
+
+    public static class QualitySettings
+    {
+        static int level = 2;
+        public static string[] names => new[] { "Low", "Medium", "High" };
+        public static int GetQualityLevel() => level;
+        public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = Mathf.Clamp(index, 0, names.Length - 1);
+        public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
+        public static int vSyncCount { get; set; }
+        internal static void EngineReset() { level = 2; shadows = ShadowQuality.All; vSyncCount = 0; }
+    }
+
+    public static class AudioListener
+    {
+        public static float volume { get; set; } = 1;
+        public static bool pause { get; set; }
+        internal static void EngineReset() { volume = 1; pause = false; }
+    }
+
+    // Inspector attributes: markers only.
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
+    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
+    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
+    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
+    [AttributeUsage(AttributeTargets.Field)] public class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type t, Type t2) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
+    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
+    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
+    [AttributeUsage(AttributeTargets.Method)] public class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
+}
