@@ -7,8 +7,12 @@ public abstract class GameTest : IDisposable
 {
 	protected readonly string Save = Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid().ToString("N"));
 
+	readonly StringWriter log = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
 	protected GameTest()
 	{
+		Console.SetOut(log);
 		UnityHost.Reset();
 		Directory.CreateDirectory(Save);
 		UnityHost.SaveFolder = Save;
@@ -27,9 +31,15 @@ public abstract class GameTest : IDisposable
 
 	protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
+	/// <summary>What the scripts logged so far.</summary>
+	protected string Log => log.ToString();
+
+	/// <summary>A script that threw fails the test, though the stand-in, like Unity, logs it and goes on.</summary>
 	public void Dispose()
 	{
 		UnityHost.Reset();
+		Console.SetOut(console);
 		Directory.Delete(Save, true);
+		Xunit.Assert.DoesNotContain("Exception: ", Log);
 	}
 }

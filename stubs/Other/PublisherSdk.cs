@@ -15,11 +15,8 @@ public class IDBao : MonoBehaviour
     public void NOShowAd() => Debug.Log("IDBao: NOShowAd");
     public void mmHandle() => Debug.Log("IDBao: mmHandle " + m_payCode + ": unpaid");
 
-    public void QuitGame()
-    {
-        Debug.Log("IDBao: QuitGame");
-        Application.Quit();
-    }
+    // The publisher's exit dialog: the game's own popup then asks, and its Exit for good quits.
+    public void QuitGame() => Debug.Log("IDBao: QuitGame");
 }
 
 public class UIGame : MonoBehaviour
