@@ -33,7 +33,7 @@ public class PlantManager : MonoBehaviour
             if (SaveLoadManager.Exists (yesterday + "PlantStatus" + plantsScript.plantId)) 
             {
                 int i = SaveLoadManager.LoadInt (yesterday + "PlantStatus" + plantsScript.plantId);
-                i += UpgradesManager.plantGrowthPercent;
+                if (i != 0) i += UpgradesManager.plantGrowthPercent;
                 plantsScript.status = i;
                 plantsScript.day = gameManager.whichLevel;
                 plantsScript.SetUpPlant ();

@@ -30,9 +30,19 @@ namespace MovementEffects
         {
             foreach (IEnumerator<float> c in running.ToArray())
             {
-                if (!running.Contains(c) || c.Current > Time.time) continue;
+                if (!running.Contains(c)) continue;
+                if (OwnerDestroyed(c)) { running.Remove(c); continue; }
+                if (c.Current > Time.time) continue;
                 if (!Step(c)) running.Remove(c);
             }
+        }
+
+        // MEC's Timing object is kept through loads, so a coroutine can outlive its script (a scene left with
+        // enemies on it); Unity would throw MissingReferenceException at its next step: here it just ends.
+        static bool OwnerDestroyed(IEnumerator<float> c)
+        {
+            var f = c.GetType().GetField("<>4__this", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            return f != null && f.GetValue(c) is Object o && o.destroyed;
         }
 
         internal static void ResetAll() => running.Clear();

@@ -132,7 +132,13 @@ namespace UnityEngine
 
         static List<(Collider, Collider)> touchingList = new List<(Collider, Collider)>();
 
-        internal static void ResetTriggers() { touching.Clear(); touchingList.Clear(); }
+        internal static void ResetTriggers() { touching.Clear(); touchingList.Clear(); ignored.Clear(); }
+
+        // The project's layer collision matrix: pairs of layers that never touch.
+        static readonly HashSet<int> ignored = new HashSet<int>();
+        static int LayerPair(int a, int b) => a < b ? a * 32 + b : b * 32 + a;
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { if (ignore) ignored.Add(LayerPair(layer1, layer2)); else ignored.Remove(LayerPair(layer1, layer2)); }
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored.Contains(LayerPair(layer1, layer2));
 
         static void Send(Collider to, string message, Collider other)
         {
@@ -149,7 +155,7 @@ namespace UnityEngine
                 {
                     Collider a = live[i], b = live[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    if (a.gameObject == b.gameObject) continue;
+                    if (a.gameObject == b.gameObject || ignored.Contains(LayerPair(a.gameObject.layer, b.gameObject.layer))) continue;
                     Rigidbody ra = a.attachedRigidbody;
                     if (ra != null && ra == b.attachedRigidbody) continue;   // parts of one body do not touch
                     if (Overlap(a, b) && now.Add((a, b))) nowList.Add((a, b));
