@@ -1,1 +1,0 @@
-/// <summary>Scenes whose building is still to come: each says so and holds nothing.</summary>
