@@ -22,5 +22,6 @@ public static class Program
 		{
 			Commands.Run(line);
 		}
+		UnityHost.Shutdown();
 	}
 }

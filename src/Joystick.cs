@@ -40,6 +40,12 @@ public class Joystick : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoint
 		Resetjoystick();
 	}
 
+	// Hidden mid-drag (a popup, the pause menu), the stick gets no pointer up: let go of it.
+	void OnDisable()
+	{
+		Resetjoystick();
+	}
+
 	public void Resetjoystick()
 	{
 		transform.position = startPos;

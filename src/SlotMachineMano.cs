@@ -51,6 +51,12 @@ public class SlotMachineMano : MonoBehaviour
 		}
 	}
 
+	// Leaving the page stops the spin's coroutine; the lever must work again on return.
+	void OnDisable()
+	{
+		spinning = false;
+	}
+
 	public void StartWithoutDuckCheck()
 	{
 		if (spinning)

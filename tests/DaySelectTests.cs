@@ -16,10 +16,9 @@ public class DaySelectTests : GameTest
 
 	void Open(string ads = "watch")
 	{
+		SaveLoadManager.SaveBool(true, "TutorialDone");
 		Boot();
-		Do("ads " + ads);
-		UnityEngine.SceneManagement.SceneManager.LoadScene(3); // the farm's day-select button, once built
-		Do("wait 1");
+		Do("ads " + ads, "tap Play", "wait 1", "tap ToDaySelect", "wait 1");
 		Assert.Equal("DaySelect", Scene);
 	}
 
@@ -153,6 +152,8 @@ public class DaySelectTests : GameTest
 		Assert.True(Shown("NoFangsPopUp"));
 		Do("tap CloseNoFangs", "tap Lever", "tap SpinForAd");
 		Assert.True(Get<SlotMachineMano>("SlotsPage").spinning && !Shown("NoDucksPopUp"));
+		Do("tap DaysTab", "tap SlotsTab"); // a spin cut short by leaving the page frees the lever
+		Assert.False(Get<SlotMachineMano>("SlotsPage").spinning);
 	}
 
 	[Fact]

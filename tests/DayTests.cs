@@ -191,7 +191,7 @@ public class DayTests : GameTest
 		Assert.StartsWith("FPS ", Text("FPS"));
 		Do("key Escape", "wait 0.1");
 		Assert.NotNull(Find("PausePage"));
-		Assert.True(SaveLoadManager.LoadBool("FPSSettings"));
+		Assert.True(SaveLoadManager.LoadBool("FPSSettings") && SaveLoadManager.LoadBool("AudioSettingsAudioOn"));   // sound on unless turned off
 		Assert.Equal(0.3f, SaveLoadManager.LoadFloat("AudioVolume"), 3);
 		Do("key Escape");
 		Assert.Null(Find("PauseMenu"));
@@ -227,12 +227,13 @@ public class DayTests : GameTest
 	{
 		Day(1);
 		Start();
-		Find("Player").transform.position = new Vector3(4, 0, -4);
-		Do("wait 0.1");
+		Do("drag LeftStick 20 -20", "wait 1");   // walked into it; the hidden stick is let go
 		Assert.NotNull(Find("GiftPopup"));
 		Assert.Null(Find("InGame"));
-		Do("tap TakeGift");
+		Vector3 at = Find("Player").transform.position;
+		Do("tap TakeGift", "wait 0.5");
 		Assert.NotNull(Find("InGame"));
+		Assert.Equal(at, Find("Player").transform.position);
 		Assert.Equal(1, SaveLoadManager.LoadInt("PocketUpgrade"));
 		UnityEngine.SceneManagement.SceneManager.LoadScene(4);
 		Do("wait 1");

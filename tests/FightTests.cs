@@ -57,6 +57,7 @@ public class FightTests : GameTest
 	public void Job14_GunShootsAlongFacingReloadsAndKills()
 	{
 		Day();
+		Find("CarrotsIndicator").transform.position = new Vector3(0, 0, 4); // a trigger volume in the way does not stop shots
 		GameObject grunt = Spawn(0, 6);
 		Vector3 was = grunt.transform.position;
 		Do("down ShootButton", "wait 0.1");

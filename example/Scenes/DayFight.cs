@@ -85,6 +85,7 @@ public static class DayFight
 				// Kind 1 pistol, 2 rifle, 3 shotgun, 4 explosive: damage, rate, magazine, ammo.
 				float[] s = new[] { new[] { 20f, 0.3f, 6, 24 }, new[] { 15f, 0.1f, 20, 60 }, new[] { 40f, 0.8f, 4, 16 }, new[] { 80f, 1f, 1, 3 } }[d.Kind - 1];
 				w.damage = s[0]; w.fireRate = s[1]; w.magazineSize = (int)s[2]; w.startAmmo = (int)s[3]; w.reloadTime = 1f;
+				w.hitMask = LayerMask.GetMask("Shootable", "Tvoros");   // shots hit enemies and fences only, not crops or trigger volumes
 				if (w.Explosive) { w.range = 8; w.ammoDrop = 2; }
 				Kit.Obj("Magazine", w.gameObject).AddComponent<MaggazineGoesToScript>().manoWeaponScript = w;
 				(d.Kind == 1 ? weapons.pistols : d.Kind == 2 ? weapons.rifles : d.Kind == 3 ? weapons.shotguns : weapons.explosives).Add(i + 1);
@@ -150,6 +151,7 @@ public static class DayFight
 
 		GameObject dummy = Kit.Obj("Dummy");
 		dummy.transform.position = new Vector3(0, 0, -8);
+		dummy.layer = LayerMask.NameToLayer("Shootable");
 		Box(dummy, new Vector3(0, 1, 0), new Vector3(1, 2, 1), false);
 		dummy.AddComponent<Dummy>();
 		return f;
@@ -226,6 +228,7 @@ public static class DayFight
 		for (int i = 0; i < count; i++)
 		{
 			GameObject e = pool[i] = Kit.Obj(name + (i + 1), null, "Enemy");
+			e.layer = LayerMask.NameToLayer("Shootable");
 			e.transform.position = new Vector3(20 + 3 * i, 0, 60);
 			Box(e, new Vector3(0, 1, 0), tank ? new Vector3(2, 2.5f, 2) : new Vector3(1, 2, 1), false);
 			e.AddComponent<Rigidbody>().mass = 20;

@@ -187,8 +187,11 @@ public static class DaySceneUI
 		o.High = Kit.Tog("High", pause.options, on => o.SetGraphics());
 		Kit.Group(o.Low, o.Medium, o.High);
 		o.ShowShadowsToggle = Kit.Tog("Shadows", pause.options, on => o.ShadowToggle());
-		o.Audio = Kit.Tog("Sound", pause.options, on => o.AudioOnOffChange());
-		o.Volume = Kit.Sld("Volume", pause.options, v => o.VolumeSliderChange());
+		o.Audio = Kit.Tog("Sound", pause.options);
+		o.Volume = Kit.Sld("Volume", pause.options);
+		o.Audio.isOn = true; o.Volume.value = 1;   // the inspector's state, shown when nothing is saved yet
+		o.Audio.onValueChanged.AddListener(on => o.AudioOnOffChange());
+		o.Volume.onValueChanged.AddListener(v => o.VolumeSliderChange());
 		o.FpsToggle = Kit.Tog("ShowFPS", pause.options, on => o.FpsSwitch());
 		Kit.Btn("OptionsBack", pause.options, pause.OptionsMenu);
 		pause.options.SetActive(false);

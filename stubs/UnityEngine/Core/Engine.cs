@@ -18,10 +18,10 @@ namespace UnityEngine
     // The host's part of the stand-in: scenes, frames, input and reset.
     public static partial class UnityHost
     {
-        static partial void ResetUI();        // H2: statics of UI/EventSystems/Ads/camera etc.
-        static partial void ResetPhysics();   // H3
-        static partial void ResetOther();     // H3: section-3 stand-ins
-        static partial void TickOther();      // H3: once per frame right after coroutines (MEC Timing)
+        static partial void ResetUI();        // UI, event system and ads statics
+        static partial void ResetPhysics();   // physics statics
+        static partial void ResetOther();     // the other outside stand-ins
+        static partial void TickOther();      // once per frame right after coroutines (MEC Timing)
         internal static void EngineTickOther() => TickOther();
 
         public static readonly string DefaultSaveFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin-save");
@@ -43,6 +43,11 @@ namespace UnityEngine
         public static void SetAxis(string name, float v) => Input.axes[name] = v;
         public static void SetTouches(params Touch[] t) => Input.touchList = t ?? new Touch[0];
         public static void SetMousePosition(Vector3 p) => Input.mouse = p;
+        // The run ends: as a closing player does, every object is destroyed (OnDisable, OnDestroy).
+        public static void Shutdown()
+        {
+            foreach (GameObject go in GameObject.all.ToArray()) if (go.tf.parent == null) Engine.DestroyNow(go);
+        }
 
         public static void Reset()
         {

@@ -1,4 +1,4 @@
-// Stand-in host API (no Unity here), H2's part: the ad viewer's outcome and the reset of the UI, ads and event system statics.
+// Stand-in host API (no Unity here): the ad viewer's outcome and the reset of the UI, ads and event system statics.
 namespace UnityEngine
 {
     public static partial class UnityHost
