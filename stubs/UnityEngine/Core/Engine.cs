@@ -486,8 +486,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(int index, string name) { this.index = index; sceneName = name; }
         public int buildIndex => sceneName == null ? -1 : index;
         public string name => sceneName;
-        public bool isLoaded => sceneName != null;
-        public bool IsValid() => sceneName != null;
         public override string ToString() => sceneName;
     }
 
@@ -496,8 +494,6 @@ namespace UnityEngine.SceneManagement
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         internal static void RaiseLoaded(Scene s) => sceneLoaded?.Invoke(s, LoadSceneMode.Single);
         internal static void EngineReset() => sceneLoaded = null;
-        public static int sceneCount => 1;
-        public static int sceneCountInBuildSettings => Engine.scenes.Count;
         public static Scene GetActiveScene() => Engine.activeScene;
         public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)

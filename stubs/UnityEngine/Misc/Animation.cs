@@ -38,7 +38,6 @@ namespace UnityEngine
         public float time;
         public WrapMode wrapMode;
         public float length => clip.length;
-        public float normalizedTime { get => length > 0 ? time / length : 0f; set => time = value * length; }
     }
 
     public class Animation : Behaviour
@@ -152,7 +151,6 @@ namespace UnityEngine
         public float speed = 1f;
 
         public void SetBool(string name, bool value) { values[name] = value; }
-        public bool GetBool(string name) => values.TryGetValue(name, out var v) && v is bool b && b;
         public void SetFloat(string name, float value) { values[name] = value; }
         // Damped: moves toward the value by deltaTime/dampTime of the way each call.
         public void SetFloat(string name, float value, float dampTime, float deltaTime)
@@ -161,9 +159,6 @@ namespace UnityEngine
             values[name] = dampTime <= 0f ? value : cur + (value - cur) * Mathf.Clamp01(deltaTime / dampTime);
         }
         public float GetFloat(string name) => values.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int value) { values[name] = value; }
-        public int GetInteger(string name) => values.TryGetValue(name, out var v) && v is int i ? i : 0;
-        public void SetTrigger(string name) { values[name] = true; }
 
     }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool isPlaying { get; private set; }
 
         public void Play() { if (clip == null || !isActiveAndEnabled) return; played = 0f; isPlaying = true; }

@@ -17,7 +17,6 @@ namespace UnityEngine
         public int maxParticles = 1000;
         public float startLifetime = 5f;
         public bool isPlaying { get; private set; }
-        public int particleCount => particles.Count;
 
         public void Play() { isPlaying = true; Emit(maxParticles); }
         public void Stop() { isPlaying = false; }

@@ -33,7 +33,6 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void ResetPath() { hasPath = false; velocity = Vector3.zero; }
 
         internal override void EngineFixedStep(float dt)
         {

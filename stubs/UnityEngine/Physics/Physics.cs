@@ -28,7 +28,6 @@ namespace UnityEngine
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
 
         public static int NameToLayer(string name) => System.Array.IndexOf(names, name);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? names[layer] ?? "" : "";
         public static int GetMask(params string[] layerNames)
         {
             int m = 0;
@@ -138,7 +137,6 @@ namespace UnityEngine
         static readonly HashSet<int> ignored = new HashSet<int>();
         static int LayerPair(int a, int b) => a < b ? a * 32 + b : b * 32 + a;
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { if (ignore) ignored.Add(LayerPair(layer1, layer2)); else ignored.Remove(LayerPair(layer1, layer2)); }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) => ignored.Contains(LayerPair(layer1, layer2));
 
         static void Send(Collider to, string message, Collider other)
         {

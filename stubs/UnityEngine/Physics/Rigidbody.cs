@@ -14,7 +14,6 @@ namespace UnityEngine
         public Vector3 velocity { get => v; set { v = value; sleeping = false; } }
         public bool IsSleeping() => sleeping;
         public void WakeUp() => sleeping = false;
-        public void Sleep() { sleeping = true; v = accel = Vector3.zero; }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {

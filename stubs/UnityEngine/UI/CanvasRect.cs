@@ -6,7 +6,6 @@ namespace UnityEngine
         float a = 1f;
         public float alpha { get => a; set => a = Mathf.Clamp01(value); }
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     // anchoredPosition is the local position's x/y (anchors taken at the parent's pivot); sizeDelta is the rect's size.

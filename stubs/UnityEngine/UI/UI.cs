@@ -15,7 +15,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
@@ -55,9 +54,7 @@ namespace UnityEngine.UI
         public SliderEvent onValueChanged = new SliderEvent();
         float min, max = 1f, val;
         bool whole;
-        public float minValue { get => min; set { min = value; Set(val); } }
         public float maxValue { get => max; set { max = value; Set(val); } }
-        public bool wholeNumbers { get => whole; set { whole = value; Set(val); } }
         public float value { get => val; set => Set(value); }
         void Set(float v)
         {
