@@ -67,6 +67,24 @@ public static class Kit
 		}
 	}
 
+	/// <summary>A menu canvas: LoadLevel (Escape to scene, LoadSceneSelected to selected) with its fader and
+	/// Loading screen, UISFX with its clips and the teeth and fangs counters.</summary>
+	public static LoadLevel MenuCanvas(GameObject canvas, int scene, int selected, int clips)
+	{
+		LoadLevel load = canvas.AddComponent<LoadLevel>();
+		load.Scene = scene;
+		load.SelectedLevel = selected;
+		load.fader = Fader(canvas);
+		load.Loading = Hidden("Loading", canvas);
+		UISFX sfx = canvas.AddComponent<UISFX>();
+		sfx.audioSource = canvas.AddComponent<AudioSource>();
+		sfx.clips = Clips(clips);
+		DisplayMoney display = canvas.AddComponent<DisplayMoney>();
+		display.teeth = Label("Teeth", canvas, "0");
+		display.fangs = Label("Fangs", canvas, "0");
+		return load;
+	}
+
 	/// <summary>A full-screen black image that fades, hidden until a load asks for it.</summary>
 	public static Fader2 Fader(GameObject canvas)
 	{

@@ -25,32 +25,13 @@ public static class DaySelectScene
 		Money money = Kit.Obj("Money", null, "Money").AddComponent<Money>();
 
 		GameObject canvas = Kit.Obj("Canvas");
-		LoadLevel load = canvas.AddComponent<LoadLevel>();
-		load.Scene = 1;
-		load.SelectedLevel = 4;
-		load.fader = Kit.Fader(canvas);
-		load.Loading = Kit.Hidden("Loading", canvas);
-		UISFX sfx = canvas.AddComponent<UISFX>();
-		sfx.audioSource = canvas.AddComponent<AudioSource>();
-		sfx.clips = Kit.Clips(12);
-		DisplayMoney display = canvas.AddComponent<DisplayMoney>();
-		display.teeth = Kit.Label("Teeth", canvas, "0");
-		display.fangs = Kit.Label("Fangs", canvas, "0");
+		LoadLevel load = Kit.MenuCanvas(canvas, 1, 4, 12);
+		UISFX sfx = canvas.GetComponent<UISFX>();
 		AdsManager ads = canvas.AddComponent<AdsManager>();
 
 		// The weapons the slot prizes work on, as the farm's shop saves them.
 		MasterInWeapons master = Kit.Obj("Weapons", canvas).AddComponent<MasterInWeapons>();
-		foreach (FarmScene.WeaponData d in FarmScene.Weapons)
-		{
-			WeaponINFO info = Kit.Obj(d.Key + "Info", master.gameObject).AddComponent<WeaponINFO>();
-			info.weaponName = d.Name;
-			info.key = d.Key;
-			info.locked = !d.Starter;
-			info.teethPrices = d.Teeth;
-			info.fangsPrices = d.Fangs;
-			info.attachmentNames = d.Attachments;
-			master.weapons.Add(info);
-		}
+		foreach (FarmScene.WeaponData d in FarmScene.Weapons) master.weapons.Add(FarmScene.Info(d, master.gameObject));
 
 		LevelSelectMenuMano menu = canvas.AddComponent<LevelSelectMenuMano>();
 		menu.paspausta = Color.yellow;

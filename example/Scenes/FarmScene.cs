@@ -37,6 +37,19 @@ public static class FarmScene
 		("DayLengthUpgrade", "Short days", "Evening comes sooner", new[] { 300, 400, 500, 600, 700 }, new[] { 2, 3, 4, 5, 6 }),
 	};
 
+	/// <summary>A weapon's WeaponINFO, as the shop and day select's slot prizes hold it.</summary>
+	public static WeaponINFO Info(WeaponData d, GameObject parent)
+	{
+		WeaponINFO info = Kit.Obj(d.Key + "Info", parent).AddComponent<WeaponINFO>();
+		info.weaponName = d.Name;
+		info.key = d.Key;
+		info.locked = !d.Starter;
+		info.teethPrices = d.Teeth;
+		info.fangsPrices = d.Fangs;
+		info.attachmentNames = d.Attachments;
+		return info;
+	}
+
 	public static void Build()
 	{
 		GameObject setup = Kit.Obj("Setup");
@@ -49,17 +62,8 @@ public static class FarmScene
 		UltimateOrbitCamera orbit = cam.AddComponent<UltimateOrbitCamera>();
 
 		GameObject canvas = Kit.Obj("Canvas");
-		LoadLevel load = canvas.AddComponent<LoadLevel>();
-		load.Scene = 2;
-		load.SelectedLevel = 3;
-		load.fader = Kit.Fader(canvas);
-		load.Loading = Kit.Hidden("Loading", canvas);
-		UISFX sfx = canvas.AddComponent<UISFX>();
-		sfx.audioSource = canvas.AddComponent<AudioSource>();
-		sfx.clips = Kit.Clips(10);
-		DisplayMoney display = canvas.AddComponent<DisplayMoney>();
-		display.teeth = Kit.Label("Teeth", canvas, "0");
-		display.fangs = Kit.Label("Fangs", canvas, "0");
+		LoadLevel load = Kit.MenuCanvas(canvas, 2, 3, 10);
+		UISFX sfx = canvas.GetComponent<UISFX>();
 		Kit.Obj("CameraDrag", canvas).AddComponent<CameraDragUI>().cameraScript = orbit;
 		Kit.Btn("ToDaySelect", canvas, load.LoadSceneSelected);
 
@@ -94,13 +98,7 @@ public static class FarmScene
 			WeaponData d = Weapons[i];
 			int nr = i;
 			menu.menuWeapons[i] = Kit.Obj("Menu" + d.Key, table);
-			WeaponINFO info = Kit.Obj(d.Key + "Info", infos).AddComponent<WeaponINFO>();
-			info.weaponName = d.Name;
-			info.key = d.Key;
-			info.locked = !d.Starter;
-			info.teethPrices = d.Teeth;
-			info.fangsPrices = d.Fangs;
-			info.attachmentNames = d.Attachments;
+			WeaponINFO info = Info(d, infos);
 			GameObject entry = Kit.Btn("Weapon" + d.Key, d.Kind == 0 ? melee : guns, () => menu.WeaponAppear(nr)).gameObject;
 			info.weaponinscrool = entry.AddComponent<WeaponInScrool>();
 			info.weaponinscrool.levelText = Kit.Label(d.Key + "ScrollLevel", entry);
