@@ -10,15 +10,7 @@ public class DayTests : GameTest
 	static string Text(string name) => Find(name).GetComponent<Text>().text;
 	static GameObject[] Enemies => GameObject.FindGameObjectsWithTag("Enemy");
 
-	/// <summary>Boots on a save whose tutorial is done and whose day to load is the given one.</summary>
-	void Day(int day)
-	{
-		SaveLoadManager.SaveInt(day, "LevelToLoad");
-		SaveLoadManager.SaveBool(true, "TutorialDone");
-		Boot();
-		UnityEngine.SceneManagement.SceneManager.LoadScene(4);   // day select's go-to-day
-		Do("wait 1");
-	}
+	void Day(int day) => ToDay(day);
 
 	void Start() => Do("wait 2.5", "tap StartDay", "wait 1");
 

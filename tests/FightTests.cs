@@ -10,15 +10,11 @@ public class FightTests : GameTest
 	GameObject player;
 	GameManager gm;
 
-	/// <summary>Day 1 after the tutorial, as day select's go-to-day loads it; the start overlay is still up, so no wave comes.</summary>
+	/// <summary>Day 1 after the tutorial, reached through day select; the start overlay is still up, so no wave comes.</summary>
 	void Day(params string[] unlocked)
 	{
-		SaveLoadManager.SaveBool(true, "TutorialDone");
-		SaveLoadManager.SaveInt(1, "LevelToLoad");
 		foreach (string key in unlocked) SaveLoadManager.SaveBool(true, key + "Unlocked");
-		Boot();
-		SceneManager.LoadScene(4); // day select's go-to-day
-		Do("wait 1");
+		ToDay(1);
 		player = Find("Player");
 		gm = Find("GameManager").GetComponent<GameManager>();
 	}
@@ -190,6 +186,7 @@ public class FightTests : GameTest
 		GameObject grunt = Spawn(0, 2.5f);
 		EnemyHealth health = grunt.GetComponent<EnemyHealth>();
 		health.ammoChance = 100;
+		UnityEngine.Random.InitState(1);   // where the teeth fall: PickUpParticlePhysics2 credits each index once
 		grunt.SendMessage("ApplyDamage", 100f);
 		Do("wait 3");
 		Assert.Equal(10, pick.totalTeethPerLevel); // five teeth, twice

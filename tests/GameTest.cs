@@ -27,6 +27,19 @@ public abstract class GameTest : IDisposable
 		foreach (string command in commands) Commands.Run(command);
 	}
 
+	/// <summary>Plays from the title to the given day (1 to 5) as the player does: the farm, day select with
+	/// the days before it starred, that day chosen, the one-time offer refused if one comes.</summary>
+	protected void ToDay(int day)
+	{
+		SaveLoadManager.SaveBool(true, "TutorialDone");
+		for (int d = 1; d < day; d++) if (!SaveLoadManager.Exists(d + "DayStars")) SaveLoadManager.SaveInt(1, d + "DayStars");
+		Boot();
+		Do("tap Play", "wait 1", "tap ToDaySelect", "wait 1", "tap Day" + day, "tap GoToDay", "wait 0.5");
+		if (Find("OfferNoThanks") != null) Do("tap OfferNoThanks");
+		Do("wait 1.5");
+		Xunit.Assert.Equal("Day", Scene);
+	}
+
 	protected static GameObject Find(string name) => GameObject.Find(name);
 
 	protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
