@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -64,12 +63,9 @@ public class FightTests : GameTest
 		Do("wait 1");
 		Assert.Equal("6 / 12", Text("AmmoText"));
 		// Turned to the dummy behind, a shot is logged by it.
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { Do("drag RightStick 0 -20", "drag RightStick 0 -20", "drag RightStick 0 -20", "drag RightStick 0 -20", "wait 0.5", "down ShootButton", "wait 0.2", "up ShootButton"); }
-		finally { Console.SetOut(console); }
-		Assert.Contains("20", log.ToString());
+		int before = Log.Length;
+		Do("drag RightStick 0 -20", "drag RightStick 0 -20", "drag RightStick 0 -20", "drag RightStick 0 -20", "wait 0.5", "down ShootButton", "wait 0.2", "up ShootButton");
+		Assert.Contains("20", Log.Substring(before));
 	}
 
 	[Fact]
