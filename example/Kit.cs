@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>What a scene's inspector would hold, made in code: objects, blank UI and wiring.</summary>
@@ -11,6 +12,17 @@ public static class Kit
 		if (parent != null) go.transform.SetParent(parent.transform, false);
 		if (tag != null) go.tag = tag;
 		return go;
+	}
+
+	/// <summary>What every menu scene starts with: NormalTimeScale and the EventSystem, and the main camera (returned).</summary>
+	public static GameObject MenuSetup()
+	{
+		GameObject setup = Obj("Setup");
+		setup.AddComponent<NormalTimeScale>();
+		setup.AddComponent<EventSystem>();
+		GameObject cam = Obj("Main Camera", null, "MainCamera");
+		cam.AddComponent<Camera>();
+		return cam;
 	}
 
 	public static GameObject Hidden(string name, GameObject parent = null)

@@ -1,15 +1,11 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 /// <summary>Build index 5, `DanceFloor`: the unlocked dances, one at a time, under six turning lights.</summary>
 public static class DanceFloorScene
 {
 	public static void Build()
 	{
-		GameObject setup = Kit.Obj("Setup");
-		setup.AddComponent<NormalTimeScale>();
-		setup.AddComponent<EventSystem>();
-		Kit.Obj("Main Camera", null, "MainCamera").AddComponent<Camera>();
+		Kit.MenuSetup();
 
 		// The lights wait, off, for the first dance.
 		GameObject floor = Kit.Obj("Floor");

@@ -18,10 +18,7 @@ public static class DaySelectScene
 
 	public static void Build()
 	{
-		GameObject setup = Kit.Obj("Setup");
-		setup.AddComponent<NormalTimeScale>();
-		setup.AddComponent<EventSystem>();
-		Kit.Obj("Main Camera", null, "MainCamera").AddComponent<Camera>();
+		Kit.MenuSetup();
 		Money money = Kit.Obj("Money", null, "Money").AddComponent<Money>();
 
 		GameObject canvas = Kit.Obj("Canvas");

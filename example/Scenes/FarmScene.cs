@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>Build index 1: the farm with the weapon shop, the upgrades tab and the menu weapons.</summary>
@@ -52,12 +51,8 @@ public static class FarmScene
 
 	public static void Build()
 	{
-		GameObject setup = Kit.Obj("Setup");
-		setup.AddComponent<NormalTimeScale>();
-		setup.AddComponent<EventSystem>();
+		GameObject cam = Kit.MenuSetup();
 		Money money = Kit.Obj("Money", null, "Money").AddComponent<Money>();
-		GameObject cam = Kit.Obj("Main Camera", null, "MainCamera");
-		cam.AddComponent<Camera>();
 		cam.transform.position = new Vector3(0, 5, -10);
 		UltimateOrbitCamera orbit = cam.AddComponent<UltimateOrbitCamera>();
 

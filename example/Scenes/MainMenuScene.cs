@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>Build index 2: the main menu with settings, exit popup, credits and Play.</summary>
@@ -7,12 +6,8 @@ public static class MainMenuScene
 {
 	public static void Build()
 	{
-		GameObject setup = Kit.Obj("Setup");
-		setup.AddComponent<NormalTimeScale>();
-		setup.AddComponent<EventSystem>();
+		GameObject cam = Kit.MenuSetup();
 		GameObject target = Kit.Obj("CameraTarget");
-		GameObject cam = Kit.Obj("Main Camera", null, "MainCamera");
-		cam.AddComponent<Camera>();
 		cam.transform.position = new Vector3(0, 3, -8);
 		cam.AddComponent<RandomMainMenuCameraMovement>().targetToLookAt = target.transform;
 

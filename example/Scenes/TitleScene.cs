@@ -1,16 +1,12 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 /// <summary>Build index 0: the title with Play, the fader and the Loading screen.</summary>
 public static class TitleScene
 {
 	public static void Build()
 	{
-		GameObject setup = Kit.Obj("Setup");
-		setup.AddComponent<FrameRates>();
-		setup.AddComponent<NormalTimeScale>();
-		setup.AddComponent<EventSystem>();
-		Kit.Obj("Main Camera", null, "MainCamera").AddComponent<Camera>();
+		Kit.MenuSetup();
+		Kit.Obj("FrameRates").AddComponent<FrameRates>();
 
 		GameObject canvas = Kit.Obj("Canvas");
 		FirstPlayMainMenu menu = canvas.AddComponent<FirstPlayMainMenu>();
