@@ -100,9 +100,15 @@ public static class Commands
 			Toggle toggle = go.GetComponent<Toggle>();
 			Slider slider = go.GetComponent<Slider>();
 			Button button = go.GetComponent<Button>();
+			Image image = go.GetComponent<Image>();
 			if (text != null && text.enabled) state = "\"" + text.text + "\"";
 			else if (toggle != null) state = toggle.isOn ? "[x]" : "[ ]";
 			else if (slider != null) state = "slider " + slider.value.ToString("0.##", CultureInfo.InvariantCulture);
+			if (image != null && image.enabled)
+			{
+				Color32 c = image.color;
+				state = (state == null ? "" : state + " ") + "image #" + c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2");
+			}
 			if (button != null) state = (state == null ? "" : state + " ") + (button.interactable ? "(button)" : "(button, disabled)");
 			if (state != null) Console.WriteLine("  " + go.name + ": " + state);
 		}

@@ -662,12 +662,12 @@ public class GruntAI : MonoBehaviour
     }
 
     /// <summary>
-    /// Keeps the enemy aggressive toward the player for 5 s. Another Hurt adds another Invoke, so
-    /// the earliest pending one ends it.
+    /// Keeps the enemy aggressive toward the player for 5 s from the latest hit.
     /// </summary>
     public void Hurt()
     {
         hurt = true;
+        CancelInvoke("DisableHurtBool");
         Invoke("DisableHurtBool", 5f);
     }
 

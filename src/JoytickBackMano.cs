@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Receives pointer-enter events from the EventSystem, and the handler takes no action.
+/// A new touch entering the right stick hands its drags on to the joystick again.
 /// </summary>
 public class JoytickBackMano : MonoBehaviour, IPointerEnterHandler 
 {
@@ -11,5 +11,6 @@ public class JoytickBackMano : MonoBehaviour, IPointerEnterHandler
 
     public void OnPointerEnter (PointerEventData data) 
     {
+        GetComponent<MainRightJoystickBack>().virs = true;
     }
 }

@@ -94,9 +94,7 @@ public class ManoWeaponScript : MonoBehaviour {
 
 	void OnEnable () {
 		SetUp ();
-		if (!Melee) {
-			UpdateUI ();
-		}
+		UpdateUI ();
 	}
 
 	void Update () {
@@ -201,7 +199,12 @@ public class ManoWeaponScript : MonoBehaviour {
 		return weaponName + " +" + amount;
 	}
 
+	/// <summary>
+	/// Only the weapon in hand writes the text; a melee weapon shows no numbers.
+	/// </summary>
 	public void UpdateUI () {
-		ammoText.text = bulletsInMag + " / " + ammo;
+		if (gameObject.activeInHierarchy) {
+			ammoText.text = Melee ? "" : bulletsInMag + " / " + ammo;
+		}
 	}
 }

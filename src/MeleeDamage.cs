@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The trigger a melee weapon swings: an enemy it enters is damaged and staggered. Fist kills are
-/// counted for the day's task.
+/// The trigger a melee weapon swings: an enemy's body (not a grunt's reach trigger) it enters is
+/// damaged and staggered. Fist kills are counted for the day's task.
 /// </summary>
 public class MeleeDamage : MonoBehaviour {
 
@@ -16,7 +16,7 @@ public class MeleeDamage : MonoBehaviour {
 	}
 
 	void OnTriggerEnter (Collider other) {
-		if (other.CompareTag ("Enemy")) {
+		if (other.CompareTag ("Enemy") && !other.isTrigger) {
 			EnemyHealth enemyHealth = other.GetComponent<EnemyHealth> ();
 			bool wasAlive = enemyHealth != null && !enemyHealth.dead;
 			other.SendMessage ("ApplyDamage", Damage, SendMessageOptions.DontRequireReceiver);

@@ -54,9 +54,8 @@ public class StarCounting : MonoBehaviour
                 anim.Play("StarStill");
             }
 
-            // unlockedDances is used as an index here, so danceName needs an entry at that
-            // position.
-            danceName.text = danceNames.danceName[unlockedDances];
+            // The newest earned dance; index 0 is the one everyone has.
+            danceName.text = danceNames.danceName[starInt];
 
             popUp.SetActive(true);
 
@@ -79,12 +78,11 @@ public class StarCounting : MonoBehaviour
         {
             unlockedDances = SaveLoadManager.LoadInt("UnlockedDances");
         }
-        else unlockedDances = 1;
+        else unlockedDances = 0;
 
 
-        // This runs whenever the saved count is not above starInt. It shows the jumping star and
-        // saves starInt as the new count.
-        if(unlockedDances <= starInt)
+        // A dance earned since the saved count: the jumping star, and starInt saved as the new count.
+        if(unlockedDances < starInt)
         {
            
 

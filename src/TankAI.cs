@@ -471,8 +471,8 @@ public class TankAI : MonoBehaviour
     public void Hurt()
     {
         hurt = true;
-        // Hurt lasts 5 s; a second call queues another reset while the first is still pending, so
-        // the first reset may end it sooner.
+        // Hurt lasts 5 s from the latest hit.
+        CancelInvoke("DisableHurtBool");
         Invoke("DisableHurtBool", 5f);
     }
 

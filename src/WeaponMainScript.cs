@@ -91,10 +91,13 @@ public class WeaponMainScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A weapon button of the in-game scroll: puts the current weapon away and takes slot nr.
+	/// A weapon button of the in-game scroll: puts the current weapon away and takes slot nr, if bought.
 	/// </summary>
 	public void ChangeWeapon (int slot) {
 		ManoWeaponScript next = GetSlot (slot);
+		if (!next.IsUnlocked ()) {
+			return;
+		}
 		currentWeaponInHands.firing = false;
 		currentWeaponInHands.gameObject.SetActive (false);
 		currentWeaponInHands = next;

@@ -61,16 +61,23 @@ public class DaySelectTests : GameTest
 		Do("tap ToDanceFloor", "wait 1");
 		Assert.Equal("DanceFloor", Scene);
 		Assert.Equal(1, SaveLoadManager.LoadInt("LevelToLoad"));
+		// Back with no new dance: no popup.
+		Do("key Escape", "wait 1", "tap StarCounter");
+		Assert.Equal("DaySelect", Scene);
+		Assert.False(Shown("DanceUnlockedPopUp"));
 	}
 
 	[Fact]
 	public void EveryDayStarredSelectsTheLastDay()
 	{
 		Stars(3, 3, 3, 3, 3);
+		SaveLoadManager.SaveInt(1, "UnlockedDances");
 		Open();
 		Assert.Equal(DaySelectScene.Days - 1, Get<DaySelectMain>("DaysPage").ID);
 		Assert.Equal("15", Text("StarCount"));
 		Assert.Equal(3, SaveLoadManager.LoadInt("UnlockedDances"));
+		Do("tap StarCounter"); // two dances came at once: the popup names the newest
+		Assert.Equal(DaySelectScene.Dances[3], Text("NewDanceName"));
 	}
 
 	[Fact]
@@ -209,6 +216,8 @@ public class DaySelectTests : GameTest
 		Assert.True(Shown("AdRewardPopUp"));
 		Assert.Equal("100", Text("Teeth"));
 		Assert.Equal("1", Text("Fangs"));
+		Do("tap CloseAdReward");
+		Assert.Equal("100", Text("PageTeeth"));
 
 		Assert.True(Get<Button>("BuyPartialJaw").interactable && Shown("PartialJawImage") && !Shown("PartialJawLoading"));
 		Do("tap BuyPartialJaw");

@@ -38,6 +38,8 @@ public class FightTests : GameTest
 		// The right stick hands the drag on to its knob once held past 0.1 s.
 		Do("drag RightStick 20 0", "drag RightStick 20 0", "drag RightStick 20 0", "drag RightStick 20 0", "wait 0.5");
 		Assert.InRange(player.transform.eulerAngles.y, 80f, 100f);
+		Do("up RightStick", "drag RightStick 0 -20", "drag RightStick 0 -20", "drag RightStick 0 -20", "drag RightStick 0 -20", "wait 0.5");
+		Assert.InRange(player.transform.eulerAngles.y, 170f, 190f); // a new touch turns him again
 		Do("up RightStick", "key Space", "wait 0.3");
 		Assert.True(player.transform.position.y > 0.5f);
 		Assert.False(player.GetComponent<PlayerMovementNew>().grounded);
@@ -49,7 +51,7 @@ public class FightTests : GameTest
 	[Fact]
 	public void Job14_GunShootsAlongFacingReloadsAndKills()
 	{
-		Day();
+		Day("Rifle");
 		Find("CarrotsIndicator").transform.position = new Vector3(0, 0, 4); // a trigger volume in the way does not stop shots
 		GameObject grunt = Spawn(0, 6);
 		Vector3 was = grunt.transform.position;
@@ -60,7 +62,11 @@ public class FightTests : GameTest
 		Assert.True(grunt.GetComponent<EnemyHealth>().dead);
 		Assert.Equal(1, gm.killedEnemies);
 		Assert.Equal("0 / 18", Text("AmmoText")); // six shot, reloading
-		Do("wait 1");
+		Do("tap UseRifle", "wait 1"); // the pistol's reload ends in the pocket
+		Assert.Equal("20 / 40", Text("AmmoText"));
+		Do("tap UseFists");
+		Assert.Equal("", Text("AmmoText"));
+		Do("tap UsePistol");
 		Assert.Equal("6 / 12", Text("AmmoText"));
 		// Turned to the dummy behind, a shot is logged by it.
 		int before = Log.Length;
@@ -119,12 +125,22 @@ public class FightTests : GameTest
 		Assert.True(eater.GetComponent<GruntAI>().attackingPlant);
 		Do("wait 2");
 		Assert.False(carrot.activeSelf); // eaten
-		// A grunt going for the carrots from the east stops at their fence and breaks it.
+		// A grunt going for the carrots from the east stops at their fence and breaks it, out of the player's reach.
 		GameObject panel = Find("CarrotsFencePanel0");
 		panel.GetComponent<TvorosHealth>().HP = 20;
+		eater.SetActive(false);
+		health = player.GetComponent<PlayerHealth>().currentHealth;
 		Spawn(-2, 3, false, 1);
 		Do("wait 4");
 		Assert.Equal(LayerMask.NameToLayer("Tvora0"), panel.layer);
+		Assert.Equal(health, player.GetComponent<PlayerHealth>().currentHealth);
+		// A hit grunt chases the player for 5 s; a second hit 4 s later keeps it on him past the first 5 s.
+		GameObject far = Spawn(0, 14, false, 3);
+		far.SendMessage("ApplyDamage", 10f);
+		Do("wait 4");
+		far.SendMessage("ApplyDamage", 10f);
+		Do("wait 2");
+		Assert.True(far.GetComponent<GruntAI>().hurt);
 	}
 
 	[Fact]

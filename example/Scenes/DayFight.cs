@@ -100,8 +100,8 @@ public static class DayFight
 		f.weaponButtons = Kit.Obj("WeaponButtons", canvas);
 		for (int i = 0; i <= n; i++)
 		{
-			ManoWeaponScript w = slots[i]; int slot = i + 1;
-			Kit.Btn("Use" + w.weaponKey, f.weaponButtons, () => { if (w.IsUnlocked()) weapons.ChangeWeapon(slot); });
+			int slot = i + 1;
+			Kit.Btn("Use" + slots[i].weaponKey, f.weaponButtons, () => weapons.ChangeWeapon(slot));
 		}
 
 		// Sticks, jump and shoot buttons.
@@ -118,7 +118,7 @@ public static class DayFight
 		MainRightJoystickBack back = f.rightStick.AddComponent<MainRightJoystickBack>();
 		Joystick right = Kit.Obj("RightStickKnob", f.rightStick).AddComponent<Joystick>();
 		right.movementRange = 20; right.horizontalAxisName = "HorizontalR"; right.verticalAxisName = "VerticalR";
-		back.bgImg = f.rightStick.GetComponent<Image>(); back.joystickImg = Img(right.gameObject); back.joystick = right; back.virs = true;
+		back.bgImg = f.rightStick.GetComponent<Image>(); back.joystickImg = Img(right.gameObject); back.joystick = right;
 		f.rightStick.AddComponent<JoytickBackMano>().joystick = right;
 		f.shootButton = Kit.Obj("ShootButton", f.rightStick);
 		ShootButtonMano shoot = f.shootButton.AddComponent<ShootButtonMano>();
@@ -262,6 +262,7 @@ public static class DayFight
 				version.meshRenderer = mesh; version.meshes = new[] { new Mesh(), new Mesh(), new Mesh(), new Mesh(), new Mesh() };
 				version.gruntTransform = body.transform; version.healthBar = Kit.Obj("HealthBar", e).transform;
 				e.AddComponent<HurtCollider>().player = player;
+				Box(e, new Vector3(0, 1, 0), new Vector3(3, 2, 3), true);   // its reach: the player in it is hit by the attack clip
 				GruntIsVisible seen = body.AddComponent<GruntIsVisible>();
 				GruntAI ai = e.AddComponent<GruntAI>();
 				version.AI = ai; ai.visibilityScript = seen; ai.versionControl = version;

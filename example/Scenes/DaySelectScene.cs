@@ -40,7 +40,7 @@ public static class DaySelectScene
 
 		// A duck a day: the indicator on the slots tab tells one is there to spin.
 		DuckAmountManager ducks = canvas.AddComponent<DuckAmountManager>();
-		ducks.duckIndicator = Kit.Obj("DuckIndicator", slotsTab);
+		ducks.duckIndicator = Kit.Picture("DuckIndicator", slotsTab).gameObject;
 		Kit.Anim(ducks.duckIndicator, "DuckEatsCrumb", 1f);
 		ducks.duckIndicator.AddComponent<TheDuckIndicator>();
 
@@ -226,7 +226,7 @@ public static class DaySelectScene
 		DantistCabinet cabinet = page.AddComponent<DantistCabinet>();
 		Kit.Btn("WatchAdForTeeth", page, ads.ShowAd);
 		cabinet.AdsFinnishedPopUp = Popup("AdRewardPopUp", page, "Thanks for watching");
-		Kit.Btn("CloseAdReward", cabinet.AdsFinnishedPopUp, cabinet.CloseSuccessPopUp);
+		Kit.Btn("CloseAdReward", cabinet.AdsFinnishedPopUp, cabinet.CloseSuccessPopUp).onClick.AddListener(texts.UpdateText);
 		cabinet.AdsFailedPopUp = Popup("AdFailedPopUp", page, "The ad did not finish");
 		Kit.Btn("CloseAdFailed", cabinet.AdsFailedPopUp, cabinet.CloseFailedPopUp);
 		cabinet.NoIneternetPopUp = Popup("NoInternetPopUp", page, "No internet");
@@ -258,7 +258,7 @@ public static class DaySelectScene
 			reward.money = money;
 			reward.teethAmount = teeth[i];
 			reward.fangsAmount = fangs[i];
-			Kit.Btn("Close" + packs[i] + "Success", s, () => s.SetActive(false));
+			Kit.Btn("Close" + packs[i] + "Success", s, () => s.SetActive(false)).onClick.AddListener(texts.UpdateText);
 			s.SetActive(false);
 		}
 		ready.button1 = buttons[0]; ready.button2 = buttons[1]; ready.button3 = buttons[2];

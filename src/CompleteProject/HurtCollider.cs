@@ -23,6 +23,7 @@ namespace CompleteProject
         {
             if (other.gameObject == player)
             {
+                attack = true;
             }
         }
 
@@ -31,16 +32,17 @@ namespace CompleteProject
         {
             if (other.gameObject == player)
             {
+                attack = false;
             }
         }
 
         /// <summary>
-        /// Applies one hit of attackDamage per call. The call is ignored once health is at or below
-        /// zero.
+        /// Applies one hit of attackDamage per call while the player is in the trigger. The call is
+        /// ignored once health is at or below zero.
         /// </summary>
         public void AnimAttack()
         {
-            if (playerHealth.currentHealth > 0f)
+            if (attack && playerHealth.currentHealth > 0f)
             {
                 playerHealth.TakeDamage(attackDamage);
             }
