@@ -5,16 +5,16 @@ using UnityEngine;
 /// </summary>
 public class AudioMana : MonoBehaviour
 {
-	public AudioSource audioSource;
-	public AudioClip[] clips;
+    public AudioSource audioSource;
+    public AudioClip[] clips;
 
-	public void PlayFx(int i)
-	{
-		audioSource.PlayOneShot(clips[i]);
-	}
+    public void PlayFx(int i)
+    {
+        audioSource.PlayOneShot(clips[i]);
+    }
 
-	public void PlayFxV(int i, float volume)
-	{
-		audioSource.PlayOneShot(clips[i], volume);
-	}
+    public void PlayFxV(int i, float volume)
+    {
+        audioSource.PlayOneShot(clips[i], volume);
+    }
 }

@@ -5,37 +5,37 @@ using UnityEngine;
 /// </summary>
 public class InGameBackgroundSound : MonoBehaviour
 {
-	public AudioSource audioSource;
-	public AudioClip dayTime, lightRain, heavyRain, nightTime, transistion;
+    public AudioSource audioSource;
+    public AudioClip dayTime, lightRain, heavyRain, nightTime, transistion;
 
-	public void DayTime()
-	{
-		Switch(dayTime);
-	}
+    public void DayTime()
+    {
+        Switch(dayTime);
+    }
 
-	public void LightRain()
-	{
-		Switch(lightRain);
-	}
+    public void LightRain()
+    {
+        Switch(lightRain);
+    }
 
-	public void HeavyRain()
-	{
-		Switch(heavyRain);
-	}
+    public void HeavyRain()
+    {
+        Switch(heavyRain);
+    }
 
-	public void NightTime()
-	{
-		Switch(nightTime);
-	}
+    public void NightTime()
+    {
+        Switch(nightTime);
+    }
 
-	public void Transistion()
-	{
-		Switch(transistion);
-	}
+    public void Transistion()
+    {
+        Switch(transistion);
+    }
 
-	void Switch(AudioClip clip)
-	{
-		audioSource.clip = clip;
-		audioSource.Play();
-	}
+    void Switch(AudioClip clip)
+    {
+        audioSource.clip = clip;
+        audioSource.Play();
+    }
 }

@@ -8,48 +8,48 @@ using UnitySampleAssets.CrossPlatformInput;
 /// </summary>
 public class Joystick : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerUpHandler
 {
-	public float movementRange = 100f;
-	public string horizontalAxisName = "Horizontal";
-	public string verticalAxisName = "Vertical";
+    public float movementRange = 100f;
+    public string horizontalAxisName = "Horizontal";
+    public string verticalAxisName = "Vertical";
 
-	Vector3 startPos;
+    Vector3 startPos;
 
-	void Awake()
-	{
-		startPos = transform.position;
-	}
+    void Awake()
+    {
+        startPos = transform.position;
+    }
 
-	public void OnDrag(PointerEventData data)
-	{
-		Vector3 offset = new Vector3(data.position.x - startPos.x, data.position.y - startPos.y, 0f);
-		if (offset.magnitude > movementRange)
-			offset = offset.normalized * movementRange;
+    public void OnDrag(PointerEventData data)
+    {
+        Vector3 offset = new Vector3(data.position.x - startPos.x, data.position.y - startPos.y, 0f);
+        if (offset.magnitude > movementRange)
+            offset = offset.normalized * movementRange;
 
-		transform.position = startPos + offset;
-		CrossPlatformInputManager.SetAxis(horizontalAxisName, offset.x / movementRange);
-		CrossPlatformInputManager.SetAxis(verticalAxisName, offset.y / movementRange);
-	}
+        transform.position = startPos + offset;
+        CrossPlatformInputManager.SetAxis(horizontalAxisName, offset.x / movementRange);
+        CrossPlatformInputManager.SetAxis(verticalAxisName, offset.y / movementRange);
+    }
 
-	public void OnPointerDown(PointerEventData data)
-	{
-		OnDrag(data);
-	}
+    public void OnPointerDown(PointerEventData data)
+    {
+        OnDrag(data);
+    }
 
-	public void OnPointerUp(PointerEventData data)
-	{
-		Resetjoystick();
-	}
+    public void OnPointerUp(PointerEventData data)
+    {
+        Resetjoystick();
+    }
 
-	// Hidden mid-drag (a popup, the pause menu), the stick gets no pointer up: let go of it.
-	void OnDisable()
-	{
-		Resetjoystick();
-	}
+    // Hidden mid-drag (a popup, the pause menu), the stick gets no pointer up: let go of it.
+    void OnDisable()
+    {
+        Resetjoystick();
+    }
 
-	public void Resetjoystick()
-	{
-		transform.position = startPos;
-		CrossPlatformInputManager.SetAxis(horizontalAxisName, 0f);
-		CrossPlatformInputManager.SetAxis(verticalAxisName, 0f);
-	}
+    public void Resetjoystick()
+    {
+        transform.position = startPos;
+        CrossPlatformInputManager.SetAxis(horizontalAxisName, 0f);
+        CrossPlatformInputManager.SetAxis(verticalAxisName, 0f);
+    }
 }

@@ -5,18 +5,18 @@ using UnityEngine;
 /// </summary>
 public class MENIUWEAPON : MonoBehaviour
 {
-	public GameObject[] menuWeapons;
-	public WeaponINFO[] weaponInfos;
-	public BuyAndUpgrade buyAndUpgrade;
+    public GameObject[] menuWeapons;
+    public WeaponINFO[] weaponInfos;
+    public BuyAndUpgrade buyAndUpgrade;
 
-	public void WeaponAppear(int nr)
-	{
-		for (int i = 0; i < menuWeapons.Length; i++)
-		{
-			menuWeapons[i].SetActive(i == nr);
-		}
+    public void WeaponAppear(int nr)
+    {
+        for (int i = 0; i < menuWeapons.Length; i++)
+        {
+            menuWeapons[i].SetActive(i == nr);
+        }
 
-		buyAndUpgrade.weaponinfo = weaponInfos[nr];
-		buyAndUpgrade.UpdateWeaponPriceAndStuff();
-	}
+        buyAndUpgrade.weaponinfo = weaponInfos[nr];
+        buyAndUpgrade.UpdateWeaponPriceAndStuff();
+    }
 }

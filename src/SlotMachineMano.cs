@@ -8,117 +8,117 @@ using UnityEngine.UI;
 /// </summary>
 public class SlotMachineMano : MonoBehaviour
 {
-	public DuckAmountManager duckAmountManager;
-	public Text ducksCount;
-	public Slot777Mano slot777Mano;
+    public DuckAmountManager duckAmountManager;
+    public Text ducksCount;
+    public Slot777Mano slot777Mano;
 
-	[Header("- Reels -")]
-	// One icon per symbol, in the order above; clones scroll down each reel.
-	public SpinMano[] symbolIcons;
-	public Transform[] reels;
-	public float iconStartHeight = 200f;
-	public float iconInterval = 0.1f;
-	public float spinTime = 1.5f;
-	public float reelDelay = 0.5f;
+    [Header("- Reels -")]
+    // One icon per symbol, in the order above; clones scroll down each reel.
+    public SpinMano[] symbolIcons;
+    public Transform[] reels;
+    public float iconStartHeight = 200f;
+    public float iconInterval = 0.1f;
+    public float spinTime = 1.5f;
+    public float reelDelay = 0.5f;
 
-	public bool spinning;
-	public int[] result = new int[3];
+    public bool spinning;
+    public int[] result = new int[3];
 
-	SpinMano[] shown = new SpinMano[3];
+    SpinMano[] shown = new SpinMano[3];
 
-	void Start()
-	{
-		ducksCount.text = duckAmountManager.ducksAmount.ToString();
-	}
+    void Start()
+    {
+        ducksCount.text = duckAmountManager.ducksAmount.ToString();
+    }
 
-	/// <summary>
-	/// The lever: a spin for one duck, or the not-enough popup.
-	/// </summary>
-	public void Lever()
-	{
-		if (spinning)
-			return;
+    /// <summary>
+    /// The lever: a spin for one duck, or the not-enough popup.
+    /// </summary>
+    public void Lever()
+    {
+        if (spinning)
+            return;
 
-		if (duckAmountManager.ducksAmount >= 1)
-		{
-			duckAmountManager.SubstractDucks(1);
-			ducksCount.text = duckAmountManager.ducksAmount.ToString();
-			StartWithoutDuckCheck();
-		}
-		else
-		{
-			slot777Mano.PopUpNotEnough();
-		}
-	}
+        if (duckAmountManager.ducksAmount >= 1)
+        {
+            duckAmountManager.SubstractDucks(1);
+            ducksCount.text = duckAmountManager.ducksAmount.ToString();
+            StartWithoutDuckCheck();
+        }
+        else
+        {
+            slot777Mano.PopUpNotEnough();
+        }
+    }
 
-	// Leaving the page stops the spin's coroutine; the lever must work again on return.
-	void OnDisable()
-	{
-		spinning = false;
-	}
+    // Leaving the page stops the spin's coroutine; the lever must work again on return.
+    void OnDisable()
+    {
+        spinning = false;
+    }
 
-	public void StartWithoutDuckCheck()
-	{
-		if (spinning)
-			return;
-		spinning = true;
-		for (int r = 0; r < reels.Length; r++)
-		{
-			result[r] = Random.Range(0, symbolIcons.Length);
-		}
-		StartCoroutine(Spin());
-	}
+    public void StartWithoutDuckCheck()
+    {
+        if (spinning)
+            return;
+        spinning = true;
+        for (int r = 0; r < reels.Length; r++)
+        {
+            result[r] = Random.Range(0, symbolIcons.Length);
+        }
+        StartCoroutine(Spin());
+    }
 
-	IEnumerator Spin()
-	{
-		// Last spin's icons scroll away and destroy themselves.
-		for (int r = 0; r < reels.Length; r++)
-		{
-			if (shown[r] != null)
-				shown[r].Stop = false;
-			shown[r] = null;
-		}
+    IEnumerator Spin()
+    {
+        // Last spin's icons scroll away and destroy themselves.
+        for (int r = 0; r < reels.Length; r++)
+        {
+            if (shown[r] != null)
+                shown[r].Stop = false;
+            shown[r] = null;
+        }
 
-		float t = 0f;
-		int stopped = 0;
-		while (stopped < reels.Length)
-		{
-			for (int r = stopped; r < reels.Length; r++)
-			{
-				Icon(r, Random.Range(0, symbolIcons.Length));
-			}
-			yield return new WaitForSeconds(iconInterval);
-			t += iconInterval;
+        float t = 0f;
+        int stopped = 0;
+        while (stopped < reels.Length)
+        {
+            for (int r = stopped; r < reels.Length; r++)
+            {
+                Icon(r, Random.Range(0, symbolIcons.Length));
+            }
+            yield return new WaitForSeconds(iconInterval);
+            t += iconInterval;
 
-			while (stopped < reels.Length && t >= spinTime + stopped * reelDelay)
-			{
-				shown[stopped] = Icon(stopped, result[stopped]);
-				shown[stopped].Stop = true;
-				stopped++;
-			}
-		}
-		spinning = false;
+            while (stopped < reels.Length && t >= spinTime + stopped * reelDelay)
+            {
+                shown[stopped] = Icon(stopped, result[stopped]);
+                shown[stopped].Stop = true;
+                stopped++;
+            }
+        }
+        spinning = false;
 
-		if (result[0] == result[1] && result[1] == result[2])
-		{
-			switch (result[0])
-			{
-				case 0: slot777Mano.ToothWinPopUp(); break;
-				case 1: slot777Mano.DucksWinPopUp(); break;
-				case 2: slot777Mano.WeaponModWinPopUp(); break;
-				case 3: slot777Mano.PresentWinPopUp(); break;
-				case 4: slot777Mano.FangsWinPopUp(); break;
-			}
-		}
-	}
+        if (result[0] == result[1] && result[1] == result[2])
+        {
+            switch (result[0])
+            {
+                case 0: slot777Mano.ToothWinPopUp(); break;
+                case 1: slot777Mano.DucksWinPopUp(); break;
+                case 2: slot777Mano.WeaponModWinPopUp(); break;
+                case 3: slot777Mano.PresentWinPopUp(); break;
+                case 4: slot777Mano.FangsWinPopUp(); break;
+            }
+        }
+    }
 
-	SpinMano Icon(int reel, int symbol)
-	{
-		SpinMano icon = (SpinMano)Instantiate(symbolIcons[symbol]);
-		icon.gameObject.SetActive(true);
-		icon.Stop = false;
-		icon.transform.parent = reels[reel];
-		icon.transform.localPosition = new Vector3(0f, iconStartHeight, 0f);
-		return icon;
-	}
+    SpinMano Icon(int reel, int symbol)
+    {
+        SpinMano icon = (SpinMano)Instantiate(symbolIcons[symbol]);
+        icon.gameObject.SetActive(true);
+        icon.Stop = false;
+        icon.transform.parent = reels[reel];
+        icon.transform.localPosition = new Vector3(0f, iconStartHeight, 0f);
+        return icon;
+    }
 }

@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class UISFX : MonoBehaviour
 {
-	public AudioSource audioSource;
-	public AudioClip[] clips;
+    public AudioSource audioSource;
+    public AudioClip[] clips;
 
-	public void PlayFx(int i)
-	{
-		audioSource.PlayOneShot(clips[i]);
-	}
+    public void PlayFx(int i)
+    {
+        audioSource.PlayOneShot(clips[i]);
+    }
 }

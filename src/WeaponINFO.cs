@@ -8,105 +8,105 @@ using UnityEngine.UI;
 /// </summary>
 public class WeaponINFO : MonoBehaviour
 {
-	[Header("- Weapon -")]
-	public string weaponName;
-	public string key;
-	public int level = 1;
-	public bool locked = true;
+    [Header("- Weapon -")]
+    public string weaponName;
+    public string key;
+    public int level = 1;
+    public bool locked = true;
 
-	[Header("- Prices -")]
-	// Index 0 is the buy price, index n the price of the upgrade from level n to n + 1.
-	public int[] teethPrices = new int[5];
-	public int[] fangsPrices = new int[5];
-	public int priceOfTeeth, priceOfFangs;
+    [Header("- Prices -")]
+    // Index 0 is the buy price, index n the price of the upgrade from level n to n + 1.
+    public int[] teethPrices = new int[5];
+    public int[] fangsPrices = new int[5];
+    public int priceOfTeeth, priceOfFangs;
 
-	[Header("- Attachments -")]
-	public string[] attachmentNames = new string[0];
-	public bool[] attachmentsUnlocked;
-	public bool TuriAttachmentus;
+    [Header("- Attachments -")]
+    public string[] attachmentNames = new string[0];
+    public bool[] attachmentsUnlocked;
+    public bool TuriAttachmentus;
 
-	[Header("- UI -")]
-	public WeaponInScrool weaponinscrool;
-	public Text nameText, levelText;
+    [Header("- UI -")]
+    public WeaponInScrool weaponinscrool;
+    public Text nameText, levelText;
 
-	bool loaded;
+    bool loaded;
 
-	void Awake()
-	{
-		Load();
-	}
+    void Awake()
+    {
+        Load();
+    }
 
-	/// <summary>
-	/// Reads the saved state once; MasterInWeapons calls it too, whichever Awake runs first.
-	/// </summary>
-	public void Load()
-	{
-		if (loaded)
-			return;
-		loaded = true;
+    /// <summary>
+    /// Reads the saved state once; MasterInWeapons calls it too, whichever Awake runs first.
+    /// </summary>
+    public void Load()
+    {
+        if (loaded)
+            return;
+        loaded = true;
 
-		if (SaveLoadManager.Exists(key + "Level"))
-			level = SaveLoadManager.LoadInt(key + "Level");
-		if (SaveLoadManager.Exists(key + "Unlocked") && SaveLoadManager.LoadBool(key + "Unlocked"))
-			locked = false;
+        if (SaveLoadManager.Exists(key + "Level"))
+            level = SaveLoadManager.LoadInt(key + "Level");
+        if (SaveLoadManager.Exists(key + "Unlocked") && SaveLoadManager.LoadBool(key + "Unlocked"))
+            locked = false;
 
-		attachmentsUnlocked = new bool[attachmentNames.Length];
-		for (int i = 0; i < attachmentNames.Length; i++)
-		{
-			attachmentsUnlocked[i] = SaveLoadManager.Exists(key + "Attachment" + i) && SaveLoadManager.LoadBool(key + "Attachment" + i);
-		}
-		TuriAttachmentus = attachmentNames.Length > 0;
+        attachmentsUnlocked = new bool[attachmentNames.Length];
+        for (int i = 0; i < attachmentNames.Length; i++)
+        {
+            attachmentsUnlocked[i] = SaveLoadManager.Exists(key + "Attachment" + i) && SaveLoadManager.LoadBool(key + "Attachment" + i);
+        }
+        TuriAttachmentus = attachmentNames.Length > 0;
 
-		if (weaponinscrool != null)
-			weaponinscrool.wlevel = level;
+        if (weaponinscrool != null)
+            weaponinscrool.wlevel = level;
 
-		SetPrices();
-		RefreshTexts();
-	}
+        SetPrices();
+        RefreshTexts();
+    }
 
-	public void Unlock()
-	{
-		locked = false;
-		SaveLoadManager.SaveBool(true, key + "Unlocked");
-	}
+    public void Unlock()
+    {
+        locked = false;
+        SaveLoadManager.SaveBool(true, key + "Unlocked");
+    }
 
-	public void UnlockAttachment(int i)
-	{
-		attachmentsUnlocked[i] = true;
-		SaveLoadManager.SaveBool(true, key + "Attachment" + i);
-	}
+    public void UnlockAttachment(int i)
+    {
+        attachmentsUnlocked[i] = true;
+        SaveLoadManager.SaveBool(true, key + "Attachment" + i);
+    }
 
-	public void UpdateWeaponInfo()
-	{
-		SaveLoadManager.SaveInt(level, key + "Level");
-		SetPrices();
-		RefreshTexts();
-	}
+    public void UpdateWeaponInfo()
+    {
+        SaveLoadManager.SaveInt(level, key + "Level");
+        SetPrices();
+        RefreshTexts();
+    }
 
-	void SetPrices()
-	{
-		if (locked)
-		{
-			priceOfTeeth = teethPrices[0];
-			priceOfFangs = fangsPrices[0];
-		}
-		else if (level < 5)
-		{
-			priceOfTeeth = teethPrices[level];
-			priceOfFangs = fangsPrices[level];
-		}
-		else
-		{
-			priceOfTeeth = 0;
-			priceOfFangs = 0;
-		}
-	}
+    void SetPrices()
+    {
+        if (locked)
+        {
+            priceOfTeeth = teethPrices[0];
+            priceOfFangs = fangsPrices[0];
+        }
+        else if (level < 5)
+        {
+            priceOfTeeth = teethPrices[level];
+            priceOfFangs = fangsPrices[level];
+        }
+        else
+        {
+            priceOfTeeth = 0;
+            priceOfFangs = 0;
+        }
+    }
 
-	void RefreshTexts()
-	{
-		if (nameText != null)
-			nameText.text = weaponName;
-		if (levelText != null)
-			levelText.text = locked ? "" : "Lv " + level;
-	}
+    void RefreshTexts()
+    {
+        if (nameText != null)
+            nameText.text = weaponName;
+        if (levelText != null)
+            levelText.text = locked ? "" : "Lv " + level;
+    }
 }

@@ -6,12 +6,12 @@ using UnityEngine.UI;
 /// </summary>
 public class WeaponInScrool : MonoBehaviour
 {
-	public int wlevel = 1;
-	public Text levelText;
+    public int wlevel = 1;
+    public Text levelText;
 
-	void Update()
-	{
-		if (levelText != null)
-			levelText.text = wlevel.ToString();
-	}
+    void Update()
+    {
+        if (levelText != null)
+            levelText.text = wlevel.ToString();
+    }
 }

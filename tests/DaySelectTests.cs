@@ -164,18 +164,21 @@ public class DaySelectTests : GameTest
 	}
 
 	[Fact]
-	public void SlotAdFailureAndAPresentWithEveryWeaponMaxedGivesDucks()
+	public void SlotAdFailureAPresentUpgradesAWeaponAndWithEveryWeaponMaxedGivesDucks()
 	{
 		SaveLoadManager.SaveInt(0, "DucksAmount");
-		SaveLoadManager.SaveInt(1, "Fangs");
-		SaveLoadManager.SaveInt(5, "PistolLevel");
+		SaveLoadManager.SaveInt(2, "Fangs");
+		SaveLoadManager.SaveInt(4, "PistolLevel");
 		Open("fail");
 		Do("tap SlotsTab", "tap Lever", "tap SpinForAd");
 		Assert.True(Shown("SlotsAdFailed") && !Shown("NoDucksPopUp"));
 		Assert.False(Get<SlotMachineMano>("SlotsPage").spinning);
 
-		UnityEngine.Random.InitState(153); // three presents
+		UnityEngine.Random.InitState(153); // three presents: the pistol, the one weapon bought, goes up
 		Do("tap CloseSlotsAdFailed", "tap Lever", "tap SpinForFang", "wait 2");
+		Assert.Equal("Pistol Lv 5", Text("WinningText"));
+		UnityEngine.Random.InitState(153); // three presents again, every weapon at its top
+		Do("tap CloseWin", "tap Lever", "tap SpinForFang", "wait 2");
 		Assert.Equal("+ 3 Ducks", Text("WinningText"));
 		Assert.Equal("3", Text("DucksCount"));
 		Assert.Equal(5, SaveLoadManager.LoadInt("PistolLevel"));

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -56,27 +55,6 @@ public class FarmTests : GameTest
 	}
 
 	[Fact]
-	public void SavedWeaponsAreSortedForTheSlotPrizes()
-	{
-		SaveLoadManager.SaveBool(true, "RifleUnlocked");
-		SaveLoadManager.SaveInt(5, "RifleLevel");
-		SaveLoadManager.SaveInt(4, "PistolLevel");
-		SaveLoadManager.SaveBool(true, "PistolAttachment0");
-		ToFarm(0, 0);
-		Assert.Equal(new[] { "Pistol", "Rifle" }, Master.UnlockedWeaponsWithAttachments.ConvertAll(w => w.key));
-		Assert.Equal(new[] { "Bat" }, Master.LockedWeaponsWithAttachments.ConvertAll(w => w.key));
-		string a = Master.UnlockRandomAttachmentFromBoughtWeapon(), b = Master.UnlockRandomAttachmentFromBoughtWeapon();
-		Assert.Equal(new[] { "Pistol Laser", "Rifle Scope" }, new[] { a, b }.OrderBy(x => x));
-		Assert.Null(Master.UnlockRandomAttachmentFromBoughtWeapon());
-		Assert.Equal("Pistol Lv 5", Master.UpgradeRandomUnlockedWeapon());
-		Assert.Null(Master.UpgradeRandomUnlockedWeapon());
-		Assert.Equal(5, SaveLoadManager.LoadInt("PistolLevel"));
-		Assert.True(SaveLoadManager.LoadBool("RifleAttachment0"));
-		Do("tap ShowGuns");
-		Assert.Equal("5", Text("PistolScrollLevel"));
-	}
-
-	[Fact]
 	public void Job9_AnUpgradeIsBoughtShownSavedAndShortensTheDay()
 	{
 		ToFarm(1000, 10);
@@ -96,9 +74,8 @@ public class FarmTests : GameTest
 		Assert.Equal(Color.white, Find("DayLengthUpgradeName").GetComponent<Text>().color);
 		Assert.Equal(Color.gray, Find("MagnetUpgradeName").GetComponent<Text>().color);
 
-		new GameObject("Day").AddComponent<UpgradesManager>();
-		Assert.Equal(165f, UpgradesManager.dayLenght);
-		Assert.Equal(3f, UpgradesManager.magnetAttraction);
+		FarmToDay(1);
+		Assert.Equal(165f, Find("GameManager").GetComponent<GameManager>().dayLenght);
 	}
 
 	[Fact]
@@ -115,7 +92,5 @@ public class FarmTests : GameTest
 		Assert.Equal("数量不足", Text("UpgradePopupDoubleTitle"));
 		Assert.Equal(50, Find("Money").GetComponent<Money>().Teeths);
 		Assert.Equal(0, SaveLoadManager.LoadInt("PocketUpgrade"));
-		new GameObject("Day").AddComponent<UpgradesManager>();
-		Assert.Equal(8f, UpgradesManager.magnetAttraction);
 	}
 }

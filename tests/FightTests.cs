@@ -71,7 +71,7 @@ public class FightTests : GameTest
 		// Turned to the dummy behind, a shot is logged by it.
 		int before = Log.Length;
 		Do("drag RightStick 0 -20", "drag RightStick 0 -20", "drag RightStick 0 -20", "drag RightStick 0 -20", "wait 0.5", "down ShootButton", "wait 0.2", "up ShootButton");
-		Assert.Contains("20", Log.Substring(before));
+		Assert.Contains("20", Log.Substring(before).Split('\n')); // the dummy's line: the pistol's damage
 	}
 
 	[Fact]
@@ -148,12 +148,13 @@ public class FightTests : GameTest
 	{
 		Day();
 		GameObject tank = Spawn(0, 5, true);
+		tank.transform.Find("DamageSphere").GetComponent<DamageSphere>().playerDamage = 0; // only the ground hit hurts
 		Do("wait 6");
 		TankAI ai = tank.GetComponent<TankAI>();
 		Assert.True(ai.attackingPlayer);
-		Assert.True(player.GetComponent<PlayerHealth>().currentHealth < 100f);
+		Assert.InRange(player.GetComponent<PlayerHealth>().currentHealth, 90f, 95f); // 50 × intensity / 5, near him
 		Thinksquirrel.Utilities.CameraShake shake = Camera.main.GetComponent<Thinksquirrel.Utilities.CameraShake>();
-		Assert.True(shake.shakeAmount.x >= 0.5f);
+		Assert.True(shake.shakeAmount.z >= 0.5f); // the shake starts at (1, 1, 0)
 	}
 
 	[Fact]

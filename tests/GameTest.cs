@@ -34,7 +34,14 @@ public abstract class GameTest : IDisposable
 		SaveLoadManager.SaveBool(true, "TutorialDone");
 		for (int d = 1; d < day; d++) if (!SaveLoadManager.Exists(d + "DayStars")) SaveLoadManager.SaveInt(1, d + "DayStars");
 		Boot();
-		Do("tap Play", "wait 1", "tap ToDaySelect", "wait 1", "tap Day" + day, "tap GoToDay", "wait 0.5");
+		Do("tap Play", "wait 1");
+		FarmToDay(day);
+	}
+
+	/// <summary>From the farm to the given day through day select, the one-time offer refused if one comes.</summary>
+	protected void FarmToDay(int day)
+	{
+		Do("tap ToDaySelect", "wait 1", "tap Day" + day, "tap GoToDay", "wait 0.5");
 		if (Find("OfferNoThanks") != null) Do("tap OfferNoThanks");
 		Do("wait 1.5");
 		Xunit.Assert.Equal("Day", Scene);

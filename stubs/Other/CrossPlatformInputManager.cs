@@ -9,7 +9,6 @@ namespace UnitySampleAssets.CrossPlatformInput
 
         public static void SetAxis(string name, float value) => axes[name] = value;
         public static float GetAxisRaw(string name) => axes.TryGetValue(name, out float v) ? v : 0f;
-        public static float GetAxis(string name) => GetAxisRaw(name);
 
         internal static void ResetAll() => axes.Clear();
     }

@@ -1,4 +1,4 @@
-// Stand-in host hooks (no Unity here): drive and reset the section-3 stand-ins (MEC Timing, virtual axes, billing, publisher SDK).
+// Stand-in host hooks (no Unity here): drive and reset the outside-code stand-ins (MEC Timing, virtual axes, billing, publisher SDK).
 namespace UnityEngine
 {
     public static partial class UnityHost

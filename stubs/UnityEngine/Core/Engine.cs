@@ -27,10 +27,7 @@ namespace UnityEngine
         public static readonly string DefaultSaveFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin-save");
         public static string SaveFolder { get; set; } = DefaultSaveFolder;
         public static bool QuitRequested { get; internal set; }
-        static int seed;
-        public static int Seed { get => seed; set { seed = value; Random.InitState(value); } }
 
-        public static IEnumerable<GameObject> Objects => GameObject.All;   // live objects in creation order
         public static void RegisterScene(int buildIndex, string name, Action build) => Engine.scenes[buildIndex] = (name, build);
         public static void LoadFirstScene() => Engine.LoadNow(0);
         public static void Frame() => Engine.Frame();
@@ -42,7 +39,6 @@ namespace UnityEngine
         public static void PressKey(KeyCode k) => Input.pressed.Add(k);
         public static void SetAxis(string name, float v) => Input.axes[name] = v;
         public static void SetTouches(params Touch[] t) => Input.touchList = t ?? new Touch[0];
-        public static void SetMousePosition(Vector3 p) => Input.mouse = p;
         // The run ends: as a closing player does, every object is destroyed (OnDisable, OnDestroy).
         public static void Shutdown()
         {
@@ -55,7 +51,7 @@ namespace UnityEngine
             Time.EngineReset(); Input.EngineReset(); Random.EngineReset(); PlayerPrefs.DeleteAll();
             Application.EngineReset(); Screen.EngineReset(); QualitySettings.EngineReset(); AudioListener.EngineReset();
             SceneManager.EngineReset();
-            SaveFolder = DefaultSaveFolder; QuitRequested = false; seed = 0;
+            SaveFolder = DefaultSaveFolder; QuitRequested = false;
             ResetUI(); ResetPhysics(); ResetOther();
         }
     }
@@ -333,7 +329,7 @@ namespace UnityEngine
             var pairs = new List<(Component from, Component to)>();
             GameObject CloneGo(GameObject s, Transform newParent)
             {
-                var d = new GameObject(s.name, false) { tag = s.tag, layer = s.layer, isStatic = s.isStatic };
+                var d = new GameObject(s.name, false) { tag = s.tag, layer = s.layer };
                 map[s] = d;
                 foreach (Component c in s.components)
                 {
@@ -416,7 +412,7 @@ namespace UnityEngine
             foreach (GameObject go in GameObject.all.ToArray())
                 if (!go.destroyed && go.tf.parent == null && !go.keepOnLoad) DestroyNow(go);
             pendingDestroy.RemoveAll(p => p.obj.destroyed);
-            activeScene = new Scene(index, sc.name);
+            activeScene = new Scene(sc.name);
             Time.levelLoadTime = Time.now;
             building = true;
             try { sc.build?.Invoke(); }
@@ -482,9 +478,8 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        readonly int index; readonly string sceneName;
-        internal Scene(int index, string name) { this.index = index; sceneName = name; }
-        public int buildIndex => sceneName == null ? -1 : index;
+        readonly string sceneName;
+        internal Scene(string name) { sceneName = name; }
         public string name => sceneName;
         public override string ToString() => sceneName;
     }

@@ -14,13 +14,11 @@ namespace UnityEngine
         public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
         public static float deltaTime => FrameSeconds * scale;
         public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime { get; set; } = FrameSeconds;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static float time => (float)now;
         public static float realtimeSinceStartup => (float)unscaledNow;
         public static float timeSinceLevelLoad => (float)(now - levelLoadTime);
         internal static void BeginFrame() { frameCount++; now += deltaTime; unscaledNow += FrameSeconds; }
-        internal static void EngineReset() { now = unscaledNow = levelLoadTime = 0; scale = 1; frameCount = 0; fixedDeltaTime = FrameSeconds; maximumDeltaTime = 1f / 3f; }
+        internal static void EngineReset() { now = unscaledNow = levelLoadTime = 0; scale = 1; frameCount = 0; }
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -45,7 +43,7 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2, Menu = 319,
     }
 
-    // Input as the host sets it (UnityHost.PressKey/SetAxis/SetTouches/SetMousePosition).
+    // Input as the host sets it (UnityHost.PressKey/SetAxis/SetTouches).
     public static class Input
     {
         internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();     // queued for the next frame
@@ -63,12 +61,10 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode k) => held.Contains(k);
         public static bool GetKeyDown(KeyCode k) => held.Contains(k) && !prevHeld.Contains(k);
-        public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
         public static float GetAxisRaw(string name) => axes.TryGetValue(name, out float v) ? v : 0;
         public static Vector3 mousePosition => mouse;
         public static int touchCount => touchList.Length;
         public static Touch GetTouch(int index) => touchList[index];
-        public static Touch[] touches => (Touch[])touchList.Clone();
     }
 
 
@@ -94,12 +90,8 @@ namespace UnityEngine
     {
         public static string persistentDataPath { get { Directory.CreateDirectory(UnityHost.SaveFolder); return UnityHost.SaveFolder; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying => true;
-        public static string version => "1.0";
-        public static bool runInBackground { get; set; }
         public static void Quit() { Debug.Log("Application.Quit"); UnityHost.QuitRequested = true; }
-        public static void OpenURL(string url) => Debug.Log("Application.OpenURL " + url);
-        internal static void EngineReset() { targetFrameRate = -1; runInBackground = false; }
+        internal static void EngineReset() { targetFrameRate = -1; }
     }
 
     // In memory only.
@@ -107,10 +99,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
         public static int GetInt(string key, int def = 0) => prefs.TryGetValue(key, out object v) && v is int i ? i : def;
-        public static float GetFloat(string key, float def = 0) => prefs.TryGetValue(key, out object v) && v is float f ? f : def;
-        public static void SetFloat(string key, float value) => prefs[key] = value;
         public static void DeleteAll() => prefs.Clear();
-        public static void Save() { }
     }
 
 
@@ -118,11 +107,8 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; } = true;
-        internal static void EngineReset() { width = 1280; height = 720; fullScreen = true; }
+        internal static void EngineReset() { width = 1280; height = 720; }
     }
-
-    public enum ShadowQuality { Disable, HardOnly, All }
 
     public static class QualitySettings
     {
@@ -130,9 +116,7 @@ namespace UnityEngine
         public static string[] names => new[] { "Low", "Medium", "High" };
         public static void SetQualityLevel(int index) => SetQualityLevel(index, true);
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = Mathf.Clamp(index, 0, names.Length - 1);
-        public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
-        public static int vSyncCount { get; set; }
-        internal static void EngineReset() { level = 2; shadows = ShadowQuality.All; vSyncCount = 0; }
+        internal static void EngineReset() { level = 2; }
     }
 
     public static class AudioListener

@@ -92,7 +92,6 @@ namespace UnityEngine
         }
 
         public void Stop() { foreach (var s in states) StopState(s); queued.Clear(); }
-        public void Stop(string name) { var s = this[name]; if (s != null) StopState(s); }
         static void StopState(AnimationState s) { s.enabled = false; s.time = 0f; }
 
         internal override void EngineActivated() { if (playAutomatically && clip != null) Play(); }

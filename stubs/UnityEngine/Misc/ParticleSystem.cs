@@ -19,7 +19,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; Emit(maxParticles); }
-        public void Stop() { isPlaying = false; }
 
         // Each new particle sits at a random point within half a unit of the object on the ground plane, at rest.
         public void Emit(int count)

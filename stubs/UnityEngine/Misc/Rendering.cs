@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Renderer, MeshRenderer, SkinnedMeshRenderer, Material, Shader, Mesh and Light (no engine here, nothing rendered).
+// Stand-in for Unity's UnityEngine.Renderer, SkinnedMeshRenderer, Material, Shader, Mesh and Light (no engine here, nothing rendered).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -31,8 +31,6 @@ namespace UnityEngine
         // A clone keeps the original's material as its shared one and copies it on its own first read.
         internal override void EngineAwake() { instance = null; }
     }
-
-    public class MeshRenderer : Renderer {}
 
     public class SkinnedMeshRenderer : Renderer
     {

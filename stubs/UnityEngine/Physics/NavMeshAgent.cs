@@ -12,7 +12,6 @@ namespace UnityEngine.AI
 
         public bool hasPath { get; private set; }
         public bool pathPending => false;
-        public Vector3 destination { get => dest; set => SetDestination(value); }
 
         // Distance left along the (straight, level) path; 0 without a path.
         public float remainingDistance

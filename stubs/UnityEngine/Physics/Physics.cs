@@ -81,18 +81,6 @@ namespace UnityEngine
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
             => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
 
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
-        {
-            var hits = new List<Collider>();
-            foreach (Collider c in Live(layerMask))
-            {
-                if (!c.GetBox(out Vector3 min, out Vector3 max)) continue;
-                Vector3 p = new Vector3(Mathf.Clamp(position.x, min.x, max.x), Mathf.Clamp(position.y, min.y, max.y), Mathf.Clamp(position.z, min.z, max.z));
-                if ((p - position).sqrMagnitude <= radius * radius) hits.Add(c);
-            }
-            return hits.ToArray();
-        }
-
         // Slab test; a ray starting inside a box does not hit it (as in Unity).
         static bool RayBox(Vector3 ov, Vector3 dv, Vector3 minv, Vector3 maxv, out float t)
         {

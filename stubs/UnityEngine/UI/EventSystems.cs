@@ -9,8 +9,6 @@ namespace UnityEngine.EventSystems
         public static EventSystem current { get; set; }
         void OnEnable() { current = this; }
         void OnDisable() { if (current == this) current = null; }
-        public bool IsPointerOverGameObject() => false;
-        public bool IsPointerOverGameObject(int pointerId) => false;
     }
 
     public class BaseEventData
@@ -22,7 +20,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) {}
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Camera pressEventCamera { get; set; }
