@@ -43,7 +43,7 @@ public class AdsManager : MonoBehaviour
 
     private void InitializeAgain()
     {
-        Advertisement.Initialize("YOUR_GAME_ID", true);
+        Advertisement.Initialize("YOUR_GAME_ID", false);
     }
 
     //DANTISTAS

@@ -23,8 +23,9 @@ public class PickUpParticlePhysics2 : MonoBehaviour {
     private ParticleSystem.Particle[] particles;
 
     /// <summary>
-    /// Indices already credited during this activation. A particle at such an index within 0.5
-    /// units is removed without crediting again.
+    /// Indices already credited since the last write-back. A particle at such an index within 0.5
+    /// units is removed without crediting again. The removed particles die before the next frame
+    /// and the others move down, so the list is cleared after each write-back.
     /// </summary>
     List<int> collected = new List<int>();
 
@@ -50,11 +51,11 @@ public class PickUpParticlePhysics2 : MonoBehaviour {
     // Update is called once per frame
     void Update ()
     {
-        particlesystem.GetParticles(particles);
+        int alive = particlesystem.GetParticles(particles);
 
         time += Time.deltaTime;
 
-        for (int i = 0; i < particles.Length; i++)
+        for (int i = 0; i < alive; i++)
         {
             float distance = Vector3.Distance(particles[i].position, playerPosition.position);
 
@@ -107,8 +108,9 @@ public class PickUpParticlePhysics2 : MonoBehaviour {
             
         }
 
-        // Writes back all maxParticles entries, applying the moves and removals made above.
-        particlesystem.SetParticles(particles, maxParticles);
+        // Writes back the alive entries, applying the moves and removals made above.
+        particlesystem.SetParticles(particles, alive);
+        collected.Clear();
         
     }
 

@@ -130,9 +130,7 @@ public class ReviveManager : MonoBehaviour {
             IDBao._Instnce.ShowAd();
             print("插屏广告");
         }
-
-        // This can fire in addition to the Id == 2 call above.
-        if (PlayerPrefs.GetInt("HeiBao") >= 11 && IDBao._Instnce.Id != 1)
+        else if (PlayerPrefs.GetInt("HeiBao") >= 11 && IDBao._Instnce.Id != 1)
         {
             IDBao._Instnce.ShowAd();
             print("插屏广告");

@@ -69,7 +69,7 @@ public static class SaveLoadManager
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
             binaryFormatter.Binder = new PrimitiveOnlyBinder();
-            FileStream stream = new FileStream(Application.persistentDataPath + "/" + name + ".banana", FileMode.Open);
+            using FileStream stream = new FileStream(Application.persistentDataPath + "/" + name + ".banana", FileMode.Open);
             // Throws InvalidCastException if the file holds another allowed type, for example one
             // written by SaveFloat.
             int data = (int)binaryFormatter.Deserialize(stream);
@@ -91,7 +91,7 @@ public static class SaveLoadManager
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
             binaryFormatter.Binder = new PrimitiveOnlyBinder();
-            FileStream stream = new FileStream(Application.persistentDataPath + "/" + name + ".banana", FileMode.Open);
+            using FileStream stream = new FileStream(Application.persistentDataPath + "/" + name + ".banana", FileMode.Open);
             bool data = (bool)binaryFormatter.Deserialize(stream);
             stream.Close();
             return data;
@@ -110,7 +110,7 @@ public static class SaveLoadManager
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
             binaryFormatter.Binder = new PrimitiveOnlyBinder();
-            FileStream stream = new FileStream(Application.persistentDataPath + "/" + name + ".banana", FileMode.Open);
+            using FileStream stream = new FileStream(Application.persistentDataPath + "/" + name + ".banana", FileMode.Open);
             float data = (float)binaryFormatter.Deserialize(stream);
             stream.Close();
             return data;
@@ -128,7 +128,7 @@ public static class SaveLoadManager
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
             binaryFormatter.Binder = new PrimitiveOnlyBinder();
-            FileStream stream = new FileStream(Application.persistentDataPath + "/" + name + ".banana", FileMode.Open);
+            using FileStream stream = new FileStream(Application.persistentDataPath + "/" + name + ".banana", FileMode.Open);
             string data = (string)binaryFormatter.Deserialize(stream);
             stream.Close();
             return data;

@@ -18,6 +18,8 @@ public class ShaderColorChange : MonoBehaviour
     public Renderer Zombiai;
     public Color32 FirstZC, SecondZC, ThirdZC;
 
+    private IEnumerator<float> playerFade, zombieFade;
+
     void Awake()
     {
         // Needs an object tagged "GameManager" with a GameManager component in the scene, or this
@@ -29,11 +31,19 @@ public class ShaderColorChange : MonoBehaviour
     public void ColorChangeFast()
     {
         // The two coroutines run side by side. Only the player fade continues into the long fade.
-        Timing.RunCoroutine(_LerpColor());
+        playerFade = Timing.RunCoroutine(_LerpColor());
         if (Zombiai != null)
         {
-            Timing.RunCoroutine(_LerpZombieColor());
+            zombieFade = Timing.RunCoroutine(_LerpZombieColor());
         }
+    }
+
+    void OnDestroy()
+    {
+        // The fades run on the coroutine package's own object, which outlives this one, so they
+        // are stopped here.
+        Timing.KillCoroutines(playerFade);
+        Timing.KillCoroutines(zombieFade);
     }
 
     IEnumerator<float> _LerpColor()
@@ -52,7 +62,7 @@ public class ShaderColorChange : MonoBehaviour
             progress += increment;
             yield return Timing.WaitForSeconds(smoothness);
         }
-        Timing.RunCoroutine(_LongFade());
+        playerFade = Timing.RunCoroutine(_LongFade());
     }
 
     IEnumerator<float> _LongFade()

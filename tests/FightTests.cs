@@ -197,7 +197,7 @@ public class FightTests : GameTest
 		GameObject grunt = Spawn(0, 2.5f);
 		EnemyHealth health = grunt.GetComponent<EnemyHealth>();
 		health.ammoChance = 100;
-		UnityEngine.Random.InitState(1);   // where the teeth fall: PickUpParticlePhysics2 credits each index once
+		UnityEngine.Random.InitState(1);   // where the teeth fall: all within the magnet's reach
 		grunt.SendMessage("ApplyDamage", 100f);
 		Do("wait 3");
 		Assert.Equal(10, pick.totalTeethPerLevel); // five teeth, twice
@@ -207,6 +207,14 @@ public class FightTests : GameTest
 		Do("wait 3");
 		Assert.Equal(10, pick.totalTeethPerLevel);
 		Assert.Null(Find("TeethNoticeText"));
+		// At the magnet's edge some teeth are pulled in and the rest lie: each is credited once or still lies.
+		grunt = Spawn(0, 3, false, 2);
+		grunt.GetComponent<EnemyHealth>().ammoChance = 0;
+		grunt.SendMessage("ApplyDamage", 100f);
+		Do("wait 3");
+		int lying = 0;
+		foreach (PickUpParticlePhysics2 teeth in Object.FindObjectsOfType<PickUpParticlePhysics2>()) lying += teeth.GetComponent<ParticleSystem>().GetParticles(new ParticleSystem.Particle[5]);
+		Assert.Equal(20, pick.totalTeethPerLevel + lying);
 		// A tank's fangs; a health pack heals, capped; a shield stops damage.
 		GameObject tank = Spawn(0, 2.5f, true);
 		tank.GetComponent<EnemyHealth>().ammoChance = 0;

@@ -20,7 +20,7 @@ namespace CompleteProject
 
 
         /// <summary>
-        /// Each step covers smoothing × smoothDeltaTime of the remaining gap: 5 × 0.02 moves 10%.
+        /// Each step covers smoothing × deltaTime (the fixed step here) of the remaining gap: 5 × 0.02 moves 10%.
         /// </summary>
         void FixedUpdate()
         {
@@ -28,7 +28,7 @@ namespace CompleteProject
             Vector3 targetCamPos = target.position + offset;
 
             // Smoothly interpolate between the camera's current position and it's target position.
-            transform.position = Vector3.Lerp(transform.position, targetCamPos, smoothing * Time.smoothDeltaTime);
+            transform.position = Vector3.Lerp(transform.position, targetCamPos, smoothing * Time.deltaTime);
         }
     }
 }

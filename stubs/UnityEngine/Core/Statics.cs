@@ -13,7 +13,6 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
         public static float deltaTime => FrameSeconds * scale;
-        public static float smoothDeltaTime => deltaTime;
         public static float time => (float)now;
         public static float realtimeSinceStartup => (float)unscaledNow;
         public static float timeSinceLevelLoad => (float)(now - levelLoadTime);
