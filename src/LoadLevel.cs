@@ -29,7 +29,7 @@ public class LoadLevel : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (!danceFloorLevel)
             {

@@ -10,7 +10,7 @@ public class MobileBack : MonoBehaviour
 
    private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // A value of -1 quits the app instead of loading a build index.
             if (Scene == -1) {

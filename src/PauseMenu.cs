@@ -39,6 +39,7 @@ public class PauseMenu : MonoBehaviour
             firstManiu.SetActive(true);
             inGame.SetActive(false);
             options.SetActive(false);
+            which = 0;
             // Gameplay keeps running at a tenth of normal speed behind the menu rather than
             // freezing.
             Time.timeScale = 0.1f;

@@ -59,8 +59,8 @@ public class Pinigeliai : MonoBehaviour
     {
         if(iltys < 10)
         {
-            ilciuTxtM.text = iltys.ToString ("#");
-            ilciuTxtS.text = iltys.ToString ("#");
+            ilciuTxtM.text = iltys.ToString ("0");
+            ilciuTxtS.text = iltys.ToString ("0");
         }
         else if (iltys > 9 && iltys < 100)
         {
@@ -84,7 +84,7 @@ public class Pinigeliai : MonoBehaviour
             ilciuTxtM.text = iltys.ToString ("## ###");
             ilciuTxtS.text = iltys.ToString ("## ###");
         }
-        else if (iltys > 99999 && iltys < 1000000)
+        else if (iltys > 99999)
         {
             ilciuTxtM.text = iltys.ToString ("### ###");
             ilciuTxtS.text = iltys.ToString ("### ###");
@@ -92,8 +92,8 @@ public class Pinigeliai : MonoBehaviour
 
         if(dantys < 10)
         {
-            dantuTxtM.text = dantys.ToString ("#");
-            dantuTxtS.text = dantys.ToString ("#");
+            dantuTxtM.text = dantys.ToString ("0");
+            dantuTxtS.text = dantys.ToString ("0");
         }
         else if (dantys > 9 && dantys < 100)
         {
@@ -115,7 +115,7 @@ public class Pinigeliai : MonoBehaviour
             dantuTxtM.text = dantys.ToString ("## ###");
             dantuTxtS.text = dantys.ToString ("## ###");
         }
-        else if (dantys > 99999 && dantys < 1000000)
+        else if (dantys > 99999)
         {
             dantuTxtM.text = dantys.ToString ("### ###");
             dantuTxtS.text = dantys.ToString ("### ###");

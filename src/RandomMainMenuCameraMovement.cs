@@ -16,6 +16,8 @@ public class RandomMainMenuCameraMovement : MonoBehaviour {
     private Quaternion savedTransformRotation;
     private Quaternion currentTransformRotation;
 
+    private IEnumerator<float> cameraMovement;
+
     
 
     private void Awake()
@@ -24,7 +26,12 @@ public class RandomMainMenuCameraMovement : MonoBehaviour {
         // Every new target is offset from this saved start, so the camera drifts at most 0.6 per
         // axis and never wanders.
         savedTransformPosition = cameraTransform.position;
-        Timing.RunCoroutine(_CameraMovement());
+        cameraMovement = Timing.RunCoroutine(_CameraMovement());
+    }
+
+    private void OnDestroy()
+    {
+        Timing.KillCoroutines(cameraMovement);
     }
 
     private void Update()

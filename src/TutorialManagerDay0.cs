@@ -86,6 +86,7 @@ public class UIFadeInOut : MonoBehaviour
             progres = progres + increment;
             yield return new WaitForSeconds(0.02f);
         }
+        canvasGroup.alpha = 1;
     }
 }
 
@@ -114,6 +115,7 @@ public class UIFadeInOutTZero : MonoBehaviour
             progres = progres + increment;
             yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(0.02f));
         }
+        canvasGroup.alpha = 1;
     }
 
     public static class CoroutineUtil

@@ -26,11 +26,11 @@ public class UIPlantDirectionIndicator : MonoBehaviour
 		
 
 			Vector3 vector = mainCamera.WorldToScreenPoint(currentTarget.position + offset);
-			// A target behind the camera projects mirrored. Negating the point flips it so that,
-			// once clamped, the marker sits on the side the target is on.
+			// A target behind the camera projects mirrored through the screen's centre. Mirroring the
+			// point back (and negating its depth) puts the marker, once clamped, on the target's side.
 			if (vector.z < 0f)
 			{
-				vector *= -1f;
+				vector = new Vector3((float)Screen.width, (float)Screen.height, 0f) - vector;
 			}
 			// Keeps the marker clampBorderSize pixels inside each screen edge and drops the depth.
 			Vector3 position = new Vector3(Mathf.Clamp(vector.x, clampBorderSize.x, (float)Screen.width - clampBorderSize.x), Mathf.Clamp(vector.y, clampBorderSize.y, (float)Screen.height - clampBorderSize.y), 0f);

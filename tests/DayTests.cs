@@ -189,6 +189,10 @@ public class DayTests : GameTest
 		Assert.Null(Find("PauseMenu"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0.3f, AudioListener.volume, 3);
+		Do("wait 0.1", "key Escape", "tap Options");
+		Die();   // the menu closes over the dead player with its options open
+		Do("wait 0.1", "tap ReviveAd", "key Escape", "tap Options");
+		Assert.NotNull(Find("OptionsPage"));
 	}
 
 	[Fact]
