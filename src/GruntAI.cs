@@ -71,6 +71,7 @@ public class GruntAI : MonoBehaviour
     Transform thisTransform;
     DamageSphere damageSphere;
     Rigidbody rigidbodys;
+    IEnumerator<float> mainUpdate;
 
     /// <summary>
     /// Finds the scene objects it depends on, then deactivates itself, so instances wait inactive
@@ -101,10 +102,12 @@ public class GruntAI : MonoBehaviour
         // runs first, the clips chosen belong to the previous version.
         SetUpAnimSpeeds();
         dead = false;
+        // A pooled enemy starts idle, whatever it was doing when it died or was put away.
+        followingPlant = attackingPlant = followingPlayer = attackingPlayer = attackingFence = switchToPlantFolowing = hurt = false;
         navMash.enabled = true;
         GetComponent<Collider>().enabled = true;
         anim.cullingType = AnimationCullingType.BasedOnRenderers;
-        Timing.RunCoroutine(_MainUpdate());
+        mainUpdate = Timing.RunCoroutine(_MainUpdate());
         if (!visibilityScript.enabled)
         {
             visibilityScript.enabled = true;
@@ -176,7 +179,7 @@ public class GruntAI : MonoBehaviour
     void OnDisable()
     {
         CancelInvoke();
-        Timing.KillCoroutines(_MainUpdate());
+        Timing.KillCoroutines(mainUpdate);
     }
 
     /// <summary>
@@ -210,7 +213,8 @@ public class GruntAI : MonoBehaviour
                 }
                 else if (attackingPlayer)
                 {
-                    damageSphere.enabled = false;
+                    damageSphere.gameObject.SetActive(false);
+                    CancelInvoke("LookAtSmooth");
                     attackingPlayer = false;
                 }
                 interuptedTimer++;
@@ -228,8 +232,7 @@ public class GruntAI : MonoBehaviour
                 Raycasting();
 
                 // A new target is looked for only when idle. Free plants come first and claimed
-                // ones second; with neither, the loop ends and the enemy stops deciding until it
-                // is re-enabled.
+                // ones second; with neither, the tick goes on without a target.
                 if (plantTarget == null && !attackingPlayer && !followingPlayer && !attackingFence)
                 {
                     plantTarget = GetClosestPlant();
@@ -246,7 +249,8 @@ public class GruntAI : MonoBehaviour
                         switchToPlantFolowing = true;
                         if (plantTarget == null)
                         {
-                            yield break;
+                            // Nothing to switch to.
+                            switchToPlantFolowing = false;
                         }
                     }
                 }
@@ -379,6 +383,7 @@ public class GruntAI : MonoBehaviour
                 else if (attackingPlant)
                 {
                     attackingPlant = false;
+                    CancelInvoke("LookAtSmoothPlant");
                 }
 
                 if (isVisible)
@@ -407,7 +412,7 @@ public class GruntAI : MonoBehaviour
                                 navMash.isStopped = true;
                                 // Turning toward the player runs every 0.03 s, independent of the
                                 // slower decision tick. It is cancelled when the enemy switches to
-                                // chasing, is killed, or the player dies.
+                                // chasing, is staggered, is killed, or the player dies.
                                 InvokeRepeating("LookAtSmooth", 0.03f, 0.03f);
                                 anim.CrossFade(hitAnimName, 0.3f);
                                 anim.PlayQueued(hitAnimName);
@@ -607,6 +612,8 @@ public class GruntAI : MonoBehaviour
 
             else if (hit.collider.CompareTag("ZombieEat"))
             {
+                // A plant in the line means the fence in front is gone.
+                lineCastFence = false;
                 if (!followingPlayer && !attackingPlayer && !hurt && !attackingFence && !lineCastPlant)
                 {
                     lineCastFence = false;
@@ -621,6 +628,7 @@ public class GruntAI : MonoBehaviour
 
             else if (hit.collider.CompareTag("Uzimtas"))
             {
+                lineCastFence = false;
                 if (alreadySearchedForTaken)
                 {
                     if (!followingPlayer && !attackingPlayer && !hurt && !attackingFence && !lineCastPlant)

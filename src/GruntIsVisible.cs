@@ -9,6 +9,7 @@ using UnityEngine;
 public class GruntIsVisible : MonoBehaviour {
 
     GruntAI ai;
+    IEnumerator<float> visibility;
 
     public void Start()
     {
@@ -17,7 +18,12 @@ public class GruntIsVisible : MonoBehaviour {
 
     void OnEnable()
     {
-        Timing.RunCoroutine(_Visibility());
+        visibility = Timing.RunCoroutine(_Visibility());
+    }
+
+    void OnDisable()
+    {
+        Timing.KillCoroutines(visibility);
     }
 
     IEnumerator<float> _Visibility()

@@ -82,6 +82,7 @@ public class TankAI : MonoBehaviour
     private Transform thisTransform;
     private DamageSphere damageSphere;
     private Rigidbody rigidbodys;
+    private IEnumerator<float> mainUpdate;
 
     private void Awake()
     {
@@ -109,10 +110,12 @@ public class TankAI : MonoBehaviour
         // Resets death state so a pooled instance can be enabled again after TurnOffStuff turned
         // off its agent and collider.
         dead = false;
+        // A pooled enemy starts idle, whatever it was doing when it died or was put away.
+        followingPlant = attackingPlant = followingPlayer = attackingPlayer = attackingFence = faceingPlayer = switchToPlantFolowing = hurt = false;
         navMash.enabled = true;
         GetComponent<Collider>().enabled = true;
         anim.cullingType = AnimationCullingType.BasedOnRenderers;
-        MovementEffects.Timing.RunCoroutine(_MainUpdate());
+        mainUpdate = MovementEffects.Timing.RunCoroutine(_MainUpdate());
 
         if (!visibilityScript.enabled) visibilityScript.enabled = true;
     }
@@ -120,9 +123,7 @@ public class TankAI : MonoBehaviour
     private void OnDisable()
     {
         CancelInvoke();
-        // This passes a fresh iterator rather than a stored handle, so the running loop ends
-        // through the dead check or yield break, not through this call.
-        MovementEffects.Timing.KillCoroutines(_MainUpdate());
+        MovementEffects.Timing.KillCoroutines(mainUpdate);
     }
 
     private IEnumerator<float> _MainUpdate()
@@ -137,7 +138,7 @@ public class TankAI : MonoBehaviour
             Raycasting();
 
             // Only picks a new plant when idle; a free plant ("ZombieEat") wins over one already
-            // taken ("Uzimtas").
+            // taken ("Uzimtas"); with neither, the tick goes on without a target.
             if (plantTarget == null && !attackingPlayer && !followingPlayer && !attackingFence)
             {
                 plantTarget = GetClosestPlant();
@@ -152,9 +153,8 @@ public class TankAI : MonoBehaviour
                     switchToPlantFolowing = true;
                     if (plantTarget == null)
                     {
-                        // With no plants of either tag left the loop stops for good and the enemy
-                        // stays idle until it is enabled again.
-                        yield break;
+                        // Nothing to switch to.
+                        switchToPlantFolowing = false;
                     }
                 }
             }
@@ -233,12 +233,12 @@ public class TankAI : MonoBehaviour
             }
 
             // Eating yields to the player and to fences; leaving the condition clears
-            // attackingPlant so AttackPlant can start again later.
+            // attackingPlant and stops the turn so AttackPlant can start again later.
             if (lineCastPlant && !hurt && !attackingPlayer && !followingPlayer && !attackingFence && !faceingPlayer)
             {
                 AttackPlant();
             }
-            else if (attackingPlant) attackingPlant = false;
+            else if (attackingPlant) { attackingPlant = false; CancelInvoke("LookAtSmoothPlant"); }
 
             if (isVisible)
             {

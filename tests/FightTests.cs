@@ -141,6 +141,16 @@ public class FightTests : GameTest
 		far.SendMessage("ApplyDamage", 10f);
 		Do("wait 2");
 		Assert.True(far.GetComponent<GruntAI>().hurt);
+		// With no plant left, a grunt and a tank still die when killed.
+		foreach (Transform plant in Find("CountingThings").GetComponent<PlantTransforms>().PlantTransformLists.ToArray())
+			plant.SendMessage("TakeDamagePlantsW", 100);
+		Do("wait 1.5");
+		GameObject idle = Spawn(-13, 2, false, 4), tank = Spawn(-13, 8, true);
+		Do("wait 1");
+		idle.SendMessage("ApplyDamage", 100f);
+		tank.SendMessage("ApplyDamage", 300f);
+		Do("wait 6");
+		Assert.False(idle.activeSelf || tank.activeSelf);
 	}
 
 	[Fact]
@@ -249,5 +259,28 @@ public class FightTests : GameTest
 		Assert.Equal(60f, HP(grunt));
 		Assert.False(grunt.GetComponent<GruntAI>().dead);
 		Assert.True(grunt.GetComponent<Collider>().enabled);
+		// Put away alive and brought back, it goes for the player; a blow staggers it for two ticks.
+		grunt.SetActive(false);
+		Spawn(4, 3);
+		Do("wait 4");
+		GruntAI ai = grunt.GetComponent<GruntAI>();
+		Assert.True(ai.attackingPlayer);
+		grunt.SendMessage("MeleeHurt");
+		Do("wait 1");
+		Assert.False(ai.attackingPlayer);
+		Do("wait 1");
+		Assert.True(ai.attackingPlayer);
+		// Killed while hitting the player or a fence, they come back idle and, far from him, go for the plants.
+		GameObject tank = Spawn(-2, 3, true);
+		Do("wait 1");
+		TankAI tankAi = tank.GetComponent<TankAI>();
+		Assert.True(tankAi.attackingFence);
+		grunt.SendMessage("ApplyDamage", 100f);
+		tank.SendMessage("ApplyDamage", 300f);
+		Do("wait 6");
+		Spawn(-13, 2);
+		Spawn(-13, 6, true);
+		Do("wait 2");
+		Assert.True(ai.attackingPlant && tankAi.attackingPlant);
 	}
 }
