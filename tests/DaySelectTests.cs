@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using VoxelBusters.NativePlugins;
 using Xunit;
 
-/// <summary>Jobs 3 to 7 and 10: day select (scene 3) and the dance floor (scene 5).</summary>
+/// <summary>Day select (scene 3) and the dance floor (scene 5).</summary>
 public class DaySelectTests : GameTest
 {
 	public DaySelectTests()
@@ -33,7 +33,7 @@ public class DaySelectTests : GameTest
 	static Money Money => Get<Money>("Money");
 
 	[Fact]
-	public void Job3_DaysStarredFromTheSaveTheChoiceSavedAndADanceUnlocked()
+	public void DaysStarredFromTheSaveTheChoiceSavedAndADanceUnlocked()
 	{
 		Stars(3, 2);
 		Open();
@@ -81,7 +81,7 @@ public class DaySelectTests : GameTest
 	}
 
 	[Fact]
-	public void Job4_OfferBoughtWithFangsIsSavedAndTheDayLoads()
+	public void OfferBoughtWithFangsIsSavedAndTheDayLoads()
 	{
 		SaveLoadManager.SaveInt(5, "Fangs");
 		Open();
@@ -138,7 +138,7 @@ public class DaySelectTests : GameTest
 	}
 
 	[Fact]
-	public void Job5_SpinsForADuckAFangAndAnAdWithPrizes()
+	public void SpinsForADuckAFangAndAnAdWithPrizes()
 	{
 		SaveLoadManager.SaveInt(1, "Fangs");
 		Open();
@@ -185,7 +185,7 @@ public class DaySelectTests : GameTest
 	}
 
 	[Fact]
-	public void Job6_DucksComeWithTimeFasterWithTheUpgradeAndAreSaved()
+	public void DucksComeWithTimeFasterWithTheUpgradeAndAreSaved()
 	{
 		SaveLoadManager.SaveString(Convert.ToString(DateTime.Now.AddHours(-50)), "LastRewardTime");
 		SaveLoadManager.SaveInt(2, "DucksUpgrade"); // a duck every 12 hours: 4 more
@@ -210,7 +210,7 @@ public class DaySelectTests : GameTest
 	}
 
 	[Fact]
-	public void Job7_RewardAdPaysAndPaidPacksAnswerUnpaid()
+	public void RewardAdPaysAndPaidPacksAnswerUnpaid()
 	{
 		Open();
 		Do("tap MoneyTab");
@@ -253,7 +253,7 @@ public class DaySelectTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_DanceFloorBrowsesTheUnlockedDancesAndGoesBack()
+	public void DanceFloorBrowsesTheUnlockedDancesAndGoesBack()
 	{
 		Stars(3, 2);
 		Open();

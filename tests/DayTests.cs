@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 4, the day: setup, flow, tasks and stars, the end of the day, pause, tutorial and gift (jobs 11, 12, 18-22).</summary>
+/// <summary>Scene 4, the day: setup, flow, tasks and stars, the end of the day, pause, tutorial and gift.</summary>
 public class DayTests : GameTest
 {
 	GameManager Gm => Find("GameManager").GetComponent<GameManager>();
@@ -22,7 +22,7 @@ public class DayTests : GameTest
 	void Die(float damage = 1000) => Find("Player").SendMessage("TakeDamage", damage);
 
 	[Fact]
-	public void Job11_TheSavedDayIsSetUpWithYesterdaysPlants()
+	public void TheSavedDayIsSetUpWithYesterdaysPlants()
 	{
 		SaveLoadManager.SaveInt(40, "1PlantStatus0");
 		SaveLoadManager.SaveInt(0, "1PlantStatus1");
@@ -46,7 +46,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_OverlayRadioWavesEveningAndVictory()
+	public void OverlayRadioWavesEveningAndVictory()
 	{
 		Boot();
 		Do("tap Play", "wait 2.5");
@@ -71,7 +71,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_TasksListedFailuresMarkedThreeEndTheDay()
+	public void TasksListedFailuresMarkedThreeEndTheDay()
 	{
 		Day(3);
 		Assert.Equal(new[] { "保护 6 个植物", "不受到伤害", "只限近战" }, new[] { Gm.pauseTask1.text, Gm.pauseTask2.text, Gm.pauseTask3.text });
@@ -93,7 +93,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_VictorySavesStarsMoneyDoublerAndNextDay()
+	public void VictorySavesStarsMoneyDoublerAndNextDay()
 	{
 		SaveLoadManager.SaveInt(10, "Teeths");
 		Day(1);
@@ -118,7 +118,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_RevivalByFangsOrAdThenGameOver()
+	public void RevivalByFangsOrAdThenGameOver()
 	{
 		SaveLoadManager.SaveInt(6, "Fangs");
 		Day(2);
@@ -142,7 +142,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_RevivalFailsWithoutFangsAndAd_AndDayZeroNeverSellsIt()
+	public void RevivalFailsWithoutFangsAndAd_AndDayZeroNeverSellsIt()
 	{
 		SaveLoadManager.SaveInt(10, "Fangs");
 		Boot();
@@ -159,7 +159,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_LastDayHasNoNextButton()
+	public void LastDayHasNoNextButton()
 	{
 		Day(DayScene.LastDay);
 		Gm.Victory();
@@ -169,7 +169,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_PauseMenuOptionsSavedAndFps()
+	public void PauseMenuOptionsSavedAndFps()
 	{
 		Day(1);
 		Do("key Escape");
@@ -196,7 +196,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_TutorialHintsHiddenAndSticksAfterTheRadio()
+	public void TutorialHintsHiddenAndSticksAfterTheRadio()
 	{
 		Boot();
 		Do("tap Play", "wait 2.5");
@@ -219,7 +219,7 @@ public class DayTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_TheGiftIsGivenOnce()
+	public void TheGiftIsGivenOnce()
 	{
 		Day(1);
 		Start();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Scene 1, the farm: the weapon shop (job 8) and the upgrades tab (job 9).</summary>
+/// <summary>Scene 1, the farm: the weapon shop and the upgrades tab.</summary>
 public class FarmTests : GameTest
 {
 	void ToFarm(int teeth, int fangs)
@@ -19,7 +19,7 @@ public class FarmTests : GameTest
 	static MasterInWeapons Master => Find("WeaponShop").GetComponent<MasterInWeapons>();
 
 	[Fact]
-	public void Job8_AWeaponIsBoughtUpgradedToFiveAndTooDearOnesAreRefused()
+	public void AWeaponIsBoughtUpgradedToFiveAndTooDearOnesAreRefused()
 	{
 		ToFarm(5000, 5);
 		UltimateOrbitCamera orbit = Find("Main Camera").GetComponent<UltimateOrbitCamera>();
@@ -55,7 +55,7 @@ public class FarmTests : GameTest
 	}
 
 	[Fact]
-	public void Job9_AnUpgradeIsBoughtShownSavedAndShortensTheDay()
+	public void AnUpgradeIsBoughtShownSavedAndShortensTheDay()
 	{
 		ToFarm(1000, 10);
 		Assert.Equal("Magnet", Text("UpgradeName"));

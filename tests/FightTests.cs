@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13 to 17: the day's fight through the player's commands.</summary>
+/// <summary>The day's fight through the player's commands.</summary>
 public class FightTests : GameTest
 {
 	GameObject player;
@@ -30,7 +30,7 @@ public class FightTests : GameTest
 	static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
 
 	[Fact]
-	public void Job13_LeftStickWalksRightStickTurnsSpaceJumps()
+	public void LeftStickWalksRightStickTurnsSpaceJumps()
 	{
 		Day();
 		Do("drag LeftStick 0 20", "wait 1", "up LeftStick");
@@ -49,7 +49,7 @@ public class FightTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_GunShootsAlongFacingReloadsAndKills()
+	public void GunShootsAlongFacingReloadsAndKills()
 	{
 		Day("Rifle");
 		Find("CarrotsIndicator").transform.position = new Vector3(0, 0, 4); // a trigger volume in the way does not stop shots
@@ -75,7 +75,7 @@ public class FightTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_WeaponButtonsMeleeFistsAndBomb()
+	public void WeaponButtonsMeleeFistsAndBomb()
 	{
 		SaveLoadManager.SaveBool(true, "ironFistsOneTimer");
 		Day("Bat", "Grenade");
@@ -103,7 +103,7 @@ public class FightTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_EnemiesEatPlantsBreakFencesHitThePlayerDieAndSink()
+	public void EnemiesEatPlantsBreakFencesHitThePlayerDieAndSink()
 	{
 		Day();
 		// One near the player chases him and hits him with the attack clip's event.
@@ -154,7 +154,7 @@ public class FightTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_TankGroundHitShakesTheCameraAndHurtsThePlayerNear()
+	public void TankGroundHitShakesTheCameraAndHurtsThePlayerNear()
 	{
 		Day();
 		GameObject tank = Spawn(0, 5, true);
@@ -168,7 +168,7 @@ public class FightTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_PlantsDieAndAreCountedFencesAreRepairedToTheUpgradedHP()
+	public void PlantsDieAndAreCountedFencesAreRepairedToTheUpgradedHP()
 	{
 		SaveLoadManager.SaveInt(2, "FenceUpgrade");
 		Day();
@@ -197,7 +197,7 @@ public class FightTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_DropsArePulledToThePlayerAndGrantedOnce()
+	public void DropsArePulledToThePlayerAndGrantedOnce()
 	{
 		SaveLoadManager.SaveBool(true, "doubleTeethOneTimer");
 		SaveLoadManager.SaveBool(true, "doubleAmmoOneTimer");
