@@ -27,7 +27,7 @@ public class DuckAmountManager : MonoBehaviour {
 
             // These are hours per duck: 24 by default or with an unknown upgrade, 18 down to 4 for
             // upgrades 1 to 5.
-            int ducksToGiveNow = 24;
+            int hoursPerDuck = 24;
 
             if(SaveLoadManager.Exists("DucksUpgrade"))
             {
@@ -35,23 +35,23 @@ public class DuckAmountManager : MonoBehaviour {
 
                 if (duckUpgrade == 1)
                 {
-                    ducksToGiveNow = 18;
+                    hoursPerDuck = 18;
                 }
                 else if (duckUpgrade == 2)
                 {
-                    ducksToGiveNow = 12;
+                    hoursPerDuck = 12;
                 }
                 else if(duckUpgrade == 3)
                 {
-                    ducksToGiveNow = 9;
+                    hoursPerDuck = 9;
                 }
                 else if(duckUpgrade == 4)
                 {
-                    ducksToGiveNow = 6;
+                    hoursPerDuck = 6;
                 }
                 else if(duckUpgrade == 5)
                 {
-                    ducksToGiveNow = 4;
+                    hoursPerDuck = 4;
                 }
 
             }
@@ -62,7 +62,7 @@ public class DuckAmountManager : MonoBehaviour {
             hoursPassed = timePassed.TotalHours;
 
             // Example: 50 hours at upgrade 2 (12 h) gives 4.17, which floors to 4 ducks.
-            hoursPassed = hoursPassed / ducksToGiveNow;
+            hoursPassed = hoursPassed / hoursPerDuck;
 
             float giveFloat = (float)hoursPassed;
 

@@ -32,9 +32,9 @@ public class PlantManager : MonoBehaviour
             // bonus is added before SetUpPlant caps status at 100.
             if (SaveLoadManager.Exists (yesterday + "PlantStatus" + plantsScript.plantId)) 
             {
-                int i = SaveLoadManager.LoadInt (yesterday + "PlantStatus" + plantsScript.plantId);
-                if (i != 0) i += UpgradesManager.plantGrowthPercent;
-                plantsScript.status = i;
+                int savedStatus = SaveLoadManager.LoadInt (yesterday + "PlantStatus" + plantsScript.plantId);
+                if (savedStatus != 0) savedStatus += UpgradesManager.plantGrowthPercent;
+                plantsScript.status = savedStatus;
                 plantsScript.day = gameManager.whichLevel;
                 plantsScript.SetUpPlant ();
             } 

@@ -25,16 +25,16 @@ public class UIPlantDirectionIndicator : MonoBehaviour
 	{
 		
 
-			Vector3 vector = mainCamera.WorldToScreenPoint(currentTarget.position + offset);
+			Vector3 screenPoint = mainCamera.WorldToScreenPoint(currentTarget.position + offset);
 			// A target behind the camera projects mirrored through the screen's centre. Mirroring the
 			// point back (and negating its depth) puts the marker, once clamped, on the target's side.
-			if (vector.z < 0f)
+			if (screenPoint.z < 0f)
 			{
-				vector = new Vector3((float)Screen.width, (float)Screen.height, 0f) - vector;
+				screenPoint = new Vector3(Screen.width, Screen.height, 0f) - screenPoint;
 			}
 			// Keeps the marker clampBorderSize pixels inside each screen edge and drops the depth.
-			Vector3 position = new Vector3(Mathf.Clamp(vector.x, clampBorderSize.x, (float)Screen.width - clampBorderSize.x), Mathf.Clamp(vector.y, clampBorderSize.y, (float)Screen.height - clampBorderSize.y), 0f);
-			myRectTransform.position = (clampToScreen ? position : vector);
+			Vector3 position = new Vector3(Mathf.Clamp(screenPoint.x, clampBorderSize.x, Screen.width - clampBorderSize.x), Mathf.Clamp(screenPoint.y, clampBorderSize.y, Screen.height - clampBorderSize.y), 0f);
+			myRectTransform.position = (clampToScreen ? position : screenPoint);
 		
 
 
