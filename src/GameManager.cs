@@ -354,8 +354,7 @@ public class GameManager : MonoBehaviour {
 
 			// Finishing day 0 marks the tutorial as done for good.
 			if (whichLevel == 0) {
-				bool temp = true;
-				SaveLoadManager.SaveBool (temp, "TutorialDone");
+				SaveLoadManager.SaveBool (true, "TutorialDone");
 				tutorialIsDone = true;
 			}
 

@@ -73,7 +73,7 @@ public class PickUpManager : MonoBehaviour {
 
         for (int i = 0; i < teethPSAmount; i++)
         {
-            ParticleSystem teeth = Instantiate(teethPS) as ParticleSystem;
+            ParticleSystem teeth = Instantiate(teethPS);
 
             // Pre-created instances start inactive, because the Get methods treat inactive as
             // free.
@@ -89,7 +89,7 @@ public class PickUpManager : MonoBehaviour {
 
         for (int i = 0; i < fangsPSAmount; i++)
         {
-            ParticleSystem fang = Instantiate(fangsPS) as ParticleSystem;
+            ParticleSystem fang = Instantiate(fangsPS);
 
             fang.gameObject.SetActive(false);
 
@@ -106,7 +106,7 @@ public class PickUpManager : MonoBehaviour {
 
         for (int i = 0; i < ammoPSAmount; i++)
         {
-            ParticleSystem pistol = Instantiate(pistolAmmoPS) as ParticleSystem;
+            ParticleSystem pistol = Instantiate(pistolAmmoPS);
 
             pistol.gameObject.SetActive(false);
 
@@ -119,7 +119,7 @@ public class PickUpManager : MonoBehaviour {
 
         for (int i = 0; i < ammoPSAmount; i++)
         {
-            ParticleSystem rifle = Instantiate(rifleAmmoPS) as ParticleSystem;
+            ParticleSystem rifle = Instantiate(rifleAmmoPS);
 
             rifle.gameObject.SetActive(false);
 
@@ -132,7 +132,7 @@ public class PickUpManager : MonoBehaviour {
 
         for (int i = 0; i < ammoPSAmount; i++)
         {
-            ParticleSystem shotgun = Instantiate(shotgunAmmoPS) as ParticleSystem;
+            ParticleSystem shotgun = Instantiate(shotgunAmmoPS);
 
             shotgun.gameObject.SetActive(false);
 
@@ -144,7 +144,7 @@ public class PickUpManager : MonoBehaviour {
         pooledExplosiveAmmoPS = new List<ParticleSystem>();
         for (int i = 0; i < ammoPSAmount; i++)
         {
-            ParticleSystem explosive = Instantiate(explosiveAmmoPS) as ParticleSystem;
+            ParticleSystem explosive = Instantiate(explosiveAmmoPS);
 
             explosive.gameObject.SetActive(false);
 
@@ -159,7 +159,7 @@ public class PickUpManager : MonoBehaviour {
         // Fixed at 5 rather than ammoPSAmount.
         for (int i = 0; i < 5; i++)
         {
-            ParticleSystem healthP = Instantiate(healthPackPS) as ParticleSystem;
+            ParticleSystem healthP = Instantiate(healthPackPS);
 
             healthP.gameObject.SetActive(false);
 
@@ -172,7 +172,7 @@ public class PickUpManager : MonoBehaviour {
 
         for (int i = 0; i < 5; i++)
         {
-            ParticleSystem shield = Instantiate(shieldPS) as ParticleSystem;
+            ParticleSystem shield = Instantiate(shieldPS);
 
             shield.gameObject.SetActive(false);
 
@@ -202,7 +202,7 @@ public class PickUpManager : MonoBehaviour {
         {
             // A grown instance keeps the prefab's active state, unlike pre-created ones which
             // start inactive.
-            ParticleSystem newPS = Instantiate(teethPS) as ParticleSystem;
+            ParticleSystem newPS = Instantiate(teethPS);
             newPS.transform.parent = Pool;
             pooledTeethPS.Add(newPS);
             return newPS;
@@ -225,7 +225,7 @@ public class PickUpManager : MonoBehaviour {
         // if there is no dead particle system, create a new one if the pool can grow
         if (willGrow)
         {
-            ParticleSystem newPS = Instantiate(fangsPS) as ParticleSystem;
+            ParticleSystem newPS = Instantiate(fangsPS);
             newPS.transform.parent = Pool;
             pooledFangsPS.Add(newPS);
             return newPS;
@@ -283,7 +283,7 @@ public class PickUpManager : MonoBehaviour {
             // if there is no dead particle system, create a new one if the pool can grow
             if (willGrow)
             {
-                ParticleSystem newPS = Instantiate(pistolAmmoPS) as ParticleSystem;
+                ParticleSystem newPS = Instantiate(pistolAmmoPS);
                 newPS.transform.parent = Pool;
                 pooledPistolAmmoPS.Add(newPS);
                 return newPS;
@@ -305,7 +305,7 @@ public class PickUpManager : MonoBehaviour {
             // if there is no dead particle system, create a new one if the pool can grow
             if (willGrow)
             {
-                ParticleSystem newPS = Instantiate(rifleAmmoPS) as ParticleSystem;
+                ParticleSystem newPS = Instantiate(rifleAmmoPS);
                 newPS.transform.parent = Pool;
                 pooledRifleAmmoPS.Add(newPS);
                 return newPS;
@@ -328,7 +328,7 @@ public class PickUpManager : MonoBehaviour {
             // if there is no dead particle system, create a new one if the pool can grow
             if (willGrow)
             {
-                ParticleSystem newPS = Instantiate(shotgunAmmoPS) as ParticleSystem;
+                ParticleSystem newPS = Instantiate(shotgunAmmoPS);
                 newPS.transform.parent = Pool;
                 pooledShotgunAmmoPS.Add(newPS);
                 return newPS;
@@ -351,7 +351,7 @@ public class PickUpManager : MonoBehaviour {
             // if there is no dead particle system, create a new one if the pool can grow
             if (willGrow)
             {
-                ParticleSystem newPS = Instantiate(explosiveAmmoPS) as ParticleSystem;
+                ParticleSystem newPS = Instantiate(explosiveAmmoPS);
                 newPS.transform.parent = Pool;
                 pooledExplosiveAmmoPS.Add(newPS);
                 return newPS;
@@ -381,7 +381,7 @@ public class PickUpManager : MonoBehaviour {
         // if there is no dead particle system, create a new one if the pool can grow
         if (willGrow)
         {
-            ParticleSystem newPS = Instantiate(healthPackPS) as ParticleSystem;
+            ParticleSystem newPS = Instantiate(healthPackPS);
             newPS.transform.parent = Pool;
             pooledHealthPackPS.Add(newPS);
             return newPS;
@@ -406,7 +406,7 @@ public class PickUpManager : MonoBehaviour {
         // if there is no dead particle system, create a new one if the pool can grow
         if (willGrow)
         {
-            ParticleSystem newPS = Instantiate(shieldPS) as ParticleSystem;
+            ParticleSystem newPS = Instantiate(shieldPS);
             newPS.transform.parent = Pool;
             pooledShieldPS.Add(newPS);
             return newPS;

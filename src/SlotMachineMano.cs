@@ -114,7 +114,7 @@ public class SlotMachineMano : MonoBehaviour
 
     SpinMano Icon(int reel, int symbol)
     {
-        SpinMano icon = (SpinMano)Instantiate(symbolIcons[symbol]);
+        SpinMano icon = Instantiate(symbolIcons[symbol]);
         icon.gameObject.SetActive(true);
         icon.Stop = false;
         icon.transform.parent = reels[reel];
