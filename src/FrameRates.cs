@@ -4,8 +4,7 @@ public class FrameRates : MonoBehaviour
 {
     private void Awake()
     {
-        // Limits the game to 60 frames per second, the cap Unity applies on mobile when it is told
-        // nothing.
+        // Asks for 60 frames per second; on mobile Unity otherwise runs at 30.
         Application.targetFrameRate = 60;
     }
 }

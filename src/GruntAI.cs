@@ -240,7 +240,7 @@ public class GruntAI : MonoBehaviour
                     if (plantTarget == null)
                     {
                         plantTarget = GetClosestTakenPlant();
-                        // Once set, this is never cleared in the shown code, so after the first
+                        // Once set, this is never cleared, so after the first
                         // fallback, claimed plants stay eligible for this enemy.
                         if (!alreadySearchedForTaken)
                         {
